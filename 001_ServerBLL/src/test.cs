@@ -1,0 +1,10 @@
+namespace Server.BLL
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class test
+    {
+        
+    }
+}

@@ -1,0 +1,8 @@
+using Server.Model;
+
+namespace Server.Controllers
+{
+    public class ItemSpecPrice
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Server.Model
+{
+    public class ApSheetApproveResponse
+    {
+        [DataMember]
+        public List<t_im_sheet_master> Master { get; set; }
+
+        [DataMember]
+        public string message { get; set; }
+
+        [DataMember]
+        public string item_no { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace Server.Model
+{
+    [Serializable]
+    [DataContract]
+    public class ApSheetEndSheetResponse
+    {
+        [DataMember]
+        public List<t_im_sheet_master> master { get; set; }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Server.Model
+{
+    [Serializable]
+    [DataContract]
+    public class ApSheetSelRequest
+    {
+        [DataMember]
+        public string begintime { get; set; }
+
+        [DataMember]
+        public string endtime { get; set; }
+
+        [DataMember]
+        public string sheet_no { get; set; }
+
+        [DataMember]
+        public string oper_id { get; set; }
+
+        [DataMember]
+        public string branch_no { get; set; }
+
+        [DataMember]
+        public string d_branch_no { get; set; }
+
+        [DataMember]
+        public string approveFalg { get; set; }
+
+        [DataMember]
+        public string TransNo { get; set; }
+
+        [DataMember]
+        public string DataGrantBranch { get; set; }
+
+        [DataMember]
+        public int Index { get; set; }
+
+        [DataMember]
+        public int Size { get; set; }
+    }
+}

@@ -1,0 +1,19 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Server.Model
+{
+    [Serializable]
+    [DataContract]
+    public class DiSheetSaveResponse
+    {
+        [DataMember]
+        public t_im_sheet_master diMaster { get; set; }
+
+        [DataMember]
+        public string message { get; set; }
+
+        [DataMember]
+        public string item_no { get; set; }
+    }
+}

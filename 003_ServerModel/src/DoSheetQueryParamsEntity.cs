@@ -1,0 +1,48 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace Server.Model
+{
+    [Serializable]
+    [DataContract]
+    public class DoSheetQueryParamsEntity
+    {
+        public DoSheetQueryParamsEntity()
+        {
+
+        }
+
+        [DataMember]
+        public string beginDate { get; set; }
+
+        [DataMember]
+        public string endDate { get; set; }
+
+        [DataMember]
+        public string sheet_no { get; set; }
+
+        [DataMember]
+        public string oper_id { get; set; }
+
+        [DataMember]
+        public string d_branch_no { get; set; }
+
+        [DataMember]
+        public string branch_no { get; set; }
+
+        [DataMember]
+        public string ApproveFlag { get; set; }
+
+        [DataMember]
+        public string TransNo { get; set; }
+
+        [DataMember]
+        public string DataGrantBranch { get; set; }
+
+        [DataMember]
+        public int Index { get; set; }
+
+        [DataMember]
+        public int Size { get; set; }
+    }
+}
