@@ -9,6 +9,7 @@ using System.Runtime.Serialization.Json;
 using Server.Model;
 using Server.PetaPoco;
 using Server.Common;
+using items_talrorex = Server.Model.items_talrorex;
 
 namespace Server.BLL
 {

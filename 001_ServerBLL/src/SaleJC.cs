@@ -374,7 +374,7 @@ namespace Server.BLL
                     valueSql.Append(" FROM t_sys_sheetno_flow    ");
                     valueSql.Append(" WHERE sheet_id =@0 ");
                     valueSql.Append(" and branch_no=@1 ");
-                    if (db.Query<string>(valueSql.ToString(), sheetFlag, branchNo).ToString() == string.Empty)
+                    if (db.Query<string>(valueSql.ToString(), sheetFlag, branchNo).FirstOrDefault() == null)
                     {
                         //单子不存在新增
                         string insertSql = "insert into t_sys_sheetno_flow(sheet_id,branch_no,sheet_value,temp_value,last_time)";
@@ -388,11 +388,11 @@ namespace Server.BLL
                     else
                     {
                         //单子存在，取单号
-                        string value = db.Query<string>(valueSql.ToString(), sheetFlag, branchNo).ToString(); //flow No 无自增时使用
+                        string value = db.Query<string>(valueSql.ToString(), sheetFlag, branchNo).FirstOrDefault(); //flow No 无自增时使用
                         string updateSql = string.Empty;
 
                         string lastTime = DateTime.Now.ToString("yyyy-MM-dd");//机器日期 
-                        string lastTime1 = db.Query<string>("SELECT convert(char(10),last_time,121) FROM t_sys_sheetno_flow  WHERE sheet_id =@0 and branch_no=@1", sheetFlag, branchNo).ToString();//数据库日期                   
+                        string lastTime1 = db.Query<string>("SELECT convert(char(10),last_time,121) FROM t_sys_sheetno_flow  WHERE sheet_id =@0 and branch_no=@1", sheetFlag, branchNo).FirstOrDefault();//数据库日期                   
 
                         // Both sides are compared as "yyyy-MM-dd" text: the machine date here and
                         // the database last_time cut to 10 characters. A date mismatch counts as a

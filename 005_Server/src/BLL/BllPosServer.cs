@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Data;
 using System.Data.Common;
-using Server.DAL.DALHelper;
+using static Server.DAL.DALHelper;
 
 namespace Server.BLL
 {

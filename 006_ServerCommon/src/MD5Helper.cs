@@ -16,7 +16,7 @@ namespace Server
         /// </summary>
         /// <param name="fileName">文件</param>
         /// <returns>加密后的字符串</returns>
-        public static string CretaeMD5(string fileName)
+        public static string CreateMD5(string fileName)
         {
             string md5Str = string.Empty;
             try
@@ -47,7 +47,7 @@ namespace Server
         /// </summary>
         /// <param name="stream">数据流</param>
         /// <returns>加密后的字符串</returns>
-        public static string CretaeMD5(Stream stream)
+        public static string CreateMD5(Stream stream)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             // Hashes from the stream's current position to its end and leaves the stream open; the
@@ -64,7 +64,7 @@ namespace Server
         /// <param name="offset">偏移量</param>
         /// <param name="count">加密长度</param>
         /// <returns>加密后的字符串</returns>
-        public static string CretaeMD5(byte[] buffer, int offset, int count)
+        public static string CreateMD5(byte[] buffer, int offset, int count)
         {
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             // Only count bytes starting at offset are hashed; a range past the end of the buffer
