@@ -1,0 +1,2 @@
+-- procedure: pr_test
+select @p1 as a, 'Y' as result;
