@@ -83,12 +83,12 @@ namespace Server
 
         /// <summary>
         /// Same steps as CheckDbConn, but it reports success in a message box instead of returning
-        /// a value. The port in txtServerPort is not part of the connection string, and Connect
+        /// a value. The port in txtServerPort is part of the connection string, and Connect
         /// Timeout=10 limits how long a wrong host can block the dialog.
         /// </summary>
         private void btnCheck_Click(object sender, EventArgs e)
         {
-            object[] args = new object[] { this.tBxServer.Text, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
+            object[] args = new object[] { this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
             string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}", args);
             try
             {
@@ -174,7 +174,7 @@ namespace Server
         /// </summary>
         private bool CheckDbConn()
         {
-            object[] args = new object[] { this.tBxServer.Text, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
+            object[] args = new object[] { this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
             string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}", args);
             try
             {
@@ -267,6 +267,7 @@ namespace Server
                 this.combSelect.SelectedIndex = index;
             }
             this.tBxServer.Text = Server.Common.AppContext.GetConfigValue("DbServer", "").Trim();
+            this.txtServerPort.Value = decimal.Parse(Server.Common.AppContext.GetConfigValue("DbServerPort", "1433"));
             // This value is replaced just below by the BranchType rule.
             this.tBxDB.Text = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
             this.tBxUser.Text = Server.Common.AppContext.GetConfigValue("DbUser", "").Trim();

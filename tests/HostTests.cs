@@ -1,0 +1,109 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using Server.Common;
+using Xunit;
+
+namespace Server.Tests
+{
+    /// <summary>The host program: its start and its two dialogs.</summary>
+    [Collection("server")]
+    public class HostTests
+    {
+        private readonly ServerFixture server;
+
+        public HostTests(ServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void Start_OpensDatabase_RunsUpgradeScripts_AndShowsServiceLog()
+        {
+            // The fixture started Server.exe, which ran talrorex5/server_up.ini's script.
+            Assert.Equal("ran", server.Sql("select sys_var_value from t_sys_system where sys_var_id='up_test'"));
+
+            int port = ServerFixture.FreePort();
+            AppContext.SaveConfigValue("ListenPort", port.ToString());
+            string text = null;
+            bool listening = false;
+            // Its own thread: closing the service leaves Mono's ambient-transaction state behind on it.
+            Thread window = new Thread(() =>
+            {
+                FrmMain main = new FrmMain();
+                TextBox log = Ui.Field<TextBox>(main, "txtLog");
+                Assert.Empty(Ui.Run(() => main.Show(), () => log.Text.Contains("#3 服务启动完成.")));
+                text = log.Text;
+                listening = Server.Common.Gfunc.IsPortOccuped(port);
+                main.Close();
+            });
+            window.Start();
+            window.Join();
+            Assert.Contains("#3 服务启动完成.", text);
+            Assert.True(listening);
+            server.SaveDbSettings(ServerFixture.DbPassword);
+        }
+
+        [Fact]
+        public void DatabaseSettings_TestsConnection_RefusesEmptyName_AndSaves()
+        {
+            FrmDB frm = new FrmDB();
+            TextBox pwd = Ui.Field<TextBox>(frm, "tBxPwd"), db = Ui.Field<TextBox>(frm, "tBxDB");
+            var messages = Ui.Run(() =>
+            {
+                Ui.Invoke(frm, "FrmDB_Load", null, EventArgs.Empty);
+                Assert.Equal(ServerFixture.DbPassword, pwd.Text);
+                Assert.Equal(server.DbPort, (int)Ui.Field<NumericUpDown>(frm, "txtServerPort").Value);
+                Ui.Invoke(frm, "btnCheck_Click", null, EventArgs.Empty);
+                pwd.Text = "wrong";
+                Ui.Invoke(frm, "btnCheck_Click", null, EventArgs.Empty);
+                db.Text = "";
+                Ui.Invoke(frm, "btnOK_Click", null, EventArgs.Empty);
+                db.Text = "talrorex5";
+                pwd.Text = "saved-by-form";
+                Ui.Invoke(frm, "btnOK_Click", null, EventArgs.Empty);
+            });
+            Assert.Equal("连接成功！", messages[0]);
+            Assert.Contains("Login failed for user 'sa'", messages[1]);
+            Assert.Equal("数据库没有设置，请检查！", messages[2]);
+            Assert.Equal("数据库连接参数有误，请重新设置。", messages[3]);
+            // The wrong password is refused by the server, so nothing is saved.
+            Assert.Contains("Login failed", messages[4]);
+            Assert.Equal(ServerFixture.DbPassword, AppContext.DESDecrypt(AppContext.GetConfigValue("DbPass", "")));
+
+            pwd.Text = ServerFixture.DbPassword;
+            messages = Ui.Run(() => Ui.Invoke(frm, "btnOK_Click", null, EventArgs.Empty));
+            Assert.Equal(new[] { "保存成功,重启服务生效！" }, messages);
+            Assert.Contains("Data Source=127.0.0.1," + server.DbPort + ";", AppContext.GetConnectString());
+            Assert.Equal(DialogResult.Yes, frm.DialogResult);
+        }
+
+        [Fact]
+        public void PortSettings_RefusesPortInUse_AndSavesFreePort()
+        {
+            TcpListener busy = new TcpListener(IPAddress.Any, ServerFixture.FreePort());
+            busy.Start();
+            try
+            {
+                int current = 8090, free = ServerFixture.FreePort(), taken = ((IPEndPoint)busy.LocalEndpoint).Port;
+                FrmResetPort frm = new FrmResetPort(current);
+                NumericUpDown nud = Ui.Field<NumericUpDown>(frm, "nudPort");
+                var messages = Ui.Run(() =>
+                {
+                    nud.Value = taken;
+                    Assert.Equal(current, (int)nud.Value);
+                    nud.Value = free;
+                    Ui.Invoke(frm, "btnOK_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(new[] { "当前端口[" + taken + "]被占用，请重设！" }, messages);
+                Assert.Equal(free.ToString(), AppContext.GetConfigValue("ListenPort", ""));
+            }
+            finally
+            {
+                busy.Stop();
+            }
+        }
+    }
+}
