@@ -11,7 +11,7 @@ namespace Server.Controllers
         }
         public string CashierLogin<T>(T request) where T : Request<OperatorCashierLogin>
         {
-            return _operator.Login(request as Request<OperatorLogin>);
+            return _operator.Login(request);
         }
     }
 }

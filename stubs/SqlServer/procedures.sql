@@ -1,2 +1,145 @@
--- procedure: pr_test
-select @p1 as a, 'Y' as result;
+-- Part of the SQL Server stand-in (stubs/SqlServer): the pr_ipad_pos_* stored procedures the
+-- program calls, as SQLite scripts. Each one starts at a line "-- procedure: name"; it takes its
+-- arguments in the callers' order as @p1..@pn (and by name where the caller names them). A result
+-- whose columns are all named "@x" sets output parameter @x. ProcedureResult callers read the
+-- columns result ('Y' or 'N') and message.
+
+-- procedure: pr_ipad_pos_getcoininfo
+-- @p1 Id (payment flag, may be empty), @p2 Code (payment way)
+select pay_way as Pay_way, pay_name as Pay_name, rate as Rate from t_bd_payment_info
+where pay_way = @p2 and (coalesce(@p1, '') = '' or pay_flag = @p1);
+
+-- procedure: pr_ipad_pos_checkposgrant_new
+-- @p1 branch, @p2 operator, @p3 password as stored, @p4 grant asked for
+select case when o.oper_pw = @p3 and exists(select 1 from t_sys_pos_grant g where g.oper_id = o.oper_id and g.grant_id = @p4)
+            then 'Y' else 'N' end as isgrant,
+       o.oper_id as operId, o.oper_name as operName, o.limit_discount as limitdiscount, o.save_discount as savediscount
+from t_sys_operator o where o.oper_id = @p2;
+
+-- procedure: pr_ipad_pos_getitemsaleprice
+-- @p1 branch, @p2 flow number of the lines staged in t_ipad_temp_saleflow, @p3 member card (vip price when given)
+select t.flow_id, t.flow_no, t.branch_no, t.item_no, i.item_name, i.unit_no, i.sale_price as source_price,
+       case when coalesce(@p3, '') <> '' and i.vip_price > 0 then i.vip_price else i.sale_price end as sale_price,
+       t.sale_qnty,
+       round(t.sale_qnty * case when coalesce(@p3, '') <> '' and i.vip_price > 0 then i.vip_price else i.sale_price end, 2) as sale_money,
+       t.sell_way, t.oper_id, t.sale_man, t.card_no, '0' as IsAddNew, 1 as DiscountRate,
+       case when coalesce(@p3, '') <> '' and i.vip_price > 0 then '1' else '0' end as VipFlag,
+       i.item_clsno as ClsNo, i.item_brand as BrandNo
+from t_ipad_temp_saleflow t join t_bd_item_info i on i.item_no = t.item_no
+where t.flow_no = @p2 order by cast(t.flow_id as integer);
+
+-- procedure: pr_ipad_pos_sheet_savepdsheet
+-- @p1 new sheet number, @p2 oper_date, @p3 oper_range, @p4 branch, @p5 check_cls, @p6 operator, @p7 memo
+-- Opens a stock-taking batch with a snapshot of the branch's stock.
+insert into t_im_check_init(sheet_no, oper_date, oper_range, branch_no, check_cls, oper_id, memo, approve_flag, start_time)
+values (@p1, coalesce(nullif(@p2, ''), getdate()), @p3, @p4, @p5, @p6, @p7, '0', getdate());
+insert into t_im_check_sum(sheet_no, branch_no, item_no, in_price, sale_price, stock_qty, check_qty, balance_qty)
+select @p1, s.branch_no, s.item_no, i.price, i.sale_price, s.stock_qty, 0, -s.stock_qty
+from t_im_branch_stock s join t_bd_item_info i on i.item_no = s.item_no where s.branch_no = @p4;
+select 'Y' as result, '盘点批次[' || @p1 || ']保存成功' as message;
+
+-- procedure: pr_ipad_pos_sheet_selectpdsheet
+-- @p1 sheet number or '%', @p2 sheet type, @p3 page size, @p4 page index, @p5 approve flag
+-- (0: open ones, 1: all, 2: approved ones), @p6 branch
+select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on b.branch_no = m.branch_no
+where m.sheet_no like @p1 and m.sheet_no like @p2 || '%' and m.branch_no like @p6 || '%'
+  and (cast(@p5 as text) = '1' or (cast(@p5 as text) = '0' and m.approve_flag <> '1') or (cast(@p5 as text) = '2' and m.approve_flag = '1'))
+order by m.sheet_no desc limit @p3 offset (@p4 - 1) * @p3;
+
+-- procedure: pr_ipad_pos_sheet_selectpdsheet_report
+-- as pr_ipad_pos_sheet_selectpdsheet, @p7 the batch's range (oper_range)
+select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on b.branch_no = m.branch_no
+where m.sheet_no like @p1 and m.sheet_no like @p2 || '%' and m.branch_no like @p6 || '%' and m.oper_range = @p7
+  and (cast(@p5 as text) = '1' or (cast(@p5 as text) = '0' and m.approve_flag <> '1') or (cast(@p5 as text) = '2' and m.approve_flag = '1'))
+order by m.sheet_no desc limit @p3 offset (@p4 - 1) * @p3;
+
+-- procedure: pr_ipad_pos_sheet_selectcrsheet
+-- @p1 sheet number or '%', @p2 sheet type, @p3 page size, @p4 page index, @p5 branch
+select m.*, c.oper_range_name, b.branch_name from t_im_check_master m
+left join t_im_check_init c on c.sheet_no = m.check_no left join t_bd_branch_info b on b.branch_no = m.branch_no
+where m.sheet_no like @p1 and m.sheet_no like @p2 || '%' and m.branch_no like @p5 || '%'
+order by m.sheet_no desc limit @p3 offset (@p4 - 1) * @p3;
+
+-- procedure: pr_ipad_pos_sheet_selectcrmaster
+select m.*, c.oper_range_name, b.branch_name from t_im_check_master m
+left join t_im_check_init c on c.sheet_no = m.check_no left join t_bd_branch_info b on b.branch_no = m.branch_no
+where m.sheet_no = @p1;
+
+-- procedure: pr_ipad_pos_sheet_selectcrdetail
+select d.*, i.item_name, i.item_size, i.unit_no from t_im_check_detail d left join t_bd_item_info i on i.item_no = d.item_no
+where d.sheet_no = @p1 order by d.flow_id;
+
+-- procedure: pr_ipad_pos_sheet_savecrsheet
+-- @p1 sheet number, @p2 sheet type. Takes the count sheet staged in t_ipad_temp_check_*, whose
+-- check_no must name an open batch, and counts it into the batch.
+delete from t_im_check_detail where sheet_no = @p1 and exists(select 1 from t_ipad_temp_check_master t
+    join t_im_check_init c on c.sheet_no = t.check_no and c.approve_flag <> '1' where t.sheet_no = @p1);
+delete from t_im_check_master where sheet_no = @p1 and exists(select 1 from t_ipad_temp_check_master t
+    join t_im_check_init c on c.sheet_no = t.check_no and c.approve_flag <> '1' where t.sheet_no = @p1);
+insert into t_im_check_master(sheet_no, check_no, trans_no, branch_no, oper_range, check_cls, oper_id, oper_date, memo)
+select t.sheet_no, t.check_no, @p2, t.branch_no, t.oper_range, t.check_cls, t.oper_id, coalesce(nullif(t.oper_date, ''), getdate()), t.memo
+from t_ipad_temp_check_master t join t_im_check_init c on c.sheet_no = t.check_no and c.approve_flag <> '1' where t.sheet_no = @p1;
+insert into t_im_check_detail(sheet_no, item_no, in_price, sale_price, real_qty, memo)
+select t.sheet_no, t.item_no, t.in_price, t.sale_price, t.real_qty, t.memo from t_ipad_temp_check_detail t
+where t.sheet_no = @p1 and exists(select 1 from t_im_check_master m where m.sheet_no = @p1);
+update t_im_check_master set sheet_amt = (select coalesce(sum(d.real_qty * d.sale_price), 0) from t_im_check_detail d where d.sheet_no = @p1)
+where sheet_no = @p1;
+insert into t_im_check_sum(sheet_no, branch_no, item_no, in_price, sale_price, stock_qty)
+select distinct m.check_no, m.branch_no, d.item_no, d.in_price, d.sale_price, 0 from t_im_check_detail d
+join t_im_check_master m on m.sheet_no = d.sheet_no
+where d.sheet_no = @p1 and not exists(select 1 from t_im_check_sum s where s.sheet_no = m.check_no and s.item_no = d.item_no);
+update t_im_check_sum set check_qty = (select coalesce(sum(d.real_qty), 0) from t_im_check_detail d join t_im_check_master m on m.sheet_no = d.sheet_no
+    where m.check_no = t_im_check_sum.sheet_no and d.item_no = t_im_check_sum.item_no)
+where sheet_no = (select check_no from t_im_check_master where sheet_no = @p1);
+update t_im_check_sum set balance_qty = check_qty - stock_qty where sheet_no = (select check_no from t_im_check_master where sheet_no = @p1);
+select case when exists(select 1 from t_im_check_master where sheet_no = @p1 and check_no = (select check_no from t_ipad_temp_check_master where sheet_no = @p1))
+            then 'Y' else 'N' end as result,
+       case when exists(select 1 from t_im_check_master where sheet_no = @p1 and check_no = (select check_no from t_ipad_temp_check_master where sheet_no = @p1))
+            then '盘点单[' || @p1 || ']保存成功' else '盘点批次不存在或已审核' end as message;
+delete from t_ipad_temp_check_detail where sheet_no = @p1;
+delete from t_ipad_temp_check_master where sheet_no = @p1;
+
+-- procedure: pr_ipad_pos_sheet_deletecrsheet
+-- @p1 sheet type, @p2 sheet number; a count sheet of an approved batch stays.
+select case when exists(select 1 from t_im_check_master m join t_im_check_init c on c.sheet_no = m.check_no and c.approve_flag <> '1' where m.sheet_no = @p2)
+            then 'Y' else 'N' end as result,
+       case when exists(select 1 from t_im_check_master m join t_im_check_init c on c.sheet_no = m.check_no and c.approve_flag <> '1' where m.sheet_no = @p2)
+            then '盘点单[' || @p2 || ']已删除' else '盘点单[' || @p2 || ']不存在或批次已审核' end as message;
+update t_im_check_sum set check_qty = check_qty - (select coalesce(sum(d.real_qty), 0) from t_im_check_detail d where d.sheet_no = @p2 and d.item_no = t_im_check_sum.item_no)
+where sheet_no = (select m.check_no from t_im_check_master m join t_im_check_init c on c.sheet_no = m.check_no and c.approve_flag <> '1' where m.sheet_no = @p2);
+update t_im_check_sum set balance_qty = check_qty - stock_qty where sheet_no = (select check_no from t_im_check_master where sheet_no = @p2);
+delete from t_im_check_detail where sheet_no = @p2 and exists(select 1 from t_im_check_master m
+    join t_im_check_init c on c.sheet_no = m.check_no and c.approve_flag <> '1' where m.sheet_no = @p2);
+delete from t_im_check_master where sheet_no = @p2 and exists(select 1 from t_im_check_init c where c.sheet_no = t_im_check_master.check_no and c.approve_flag <> '1');
+
+-- procedure: pr_ipad_pos_sheet_savePdsheetdetail
+-- @p1 batch, @p2 branch, @p3 item, @p4 process status, @p5 operator
+update t_im_check_sum set process_status = @p4
+where sheet_no = @p1 and item_no = @p3 and exists(select 1 from t_im_check_init where sheet_no = @p1 and approve_flag <> '1');
+select case when changes() > 0 then 'Y' else 'N' end as result,
+       case when changes() > 0 then '' else '商品[' || @p3 || ']不在未审核的盘点批次[' || @p1 || ']中' end as message;
+
+-- procedure: pr_ipad_pos_sheet_approvePdsheet
+-- @p1 sheet type, @p2 batch, @p3 operator. The counted quantities become the branch's stock.
+update t_im_branch_stock set stock_qty = (select s.check_qty from t_im_check_sum s where s.sheet_no = @p2 and s.item_no = t_im_branch_stock.item_no)
+where branch_no = (select branch_no from t_im_check_init where sheet_no = @p2 and approve_flag <> '1')
+  and item_no in (select item_no from t_im_check_sum where sheet_no = @p2);
+insert into t_im_branch_stock(branch_no, item_no, stock_qty)
+select c.branch_no, s.item_no, s.check_qty from t_im_check_sum s join t_im_check_init c on c.sheet_no = s.sheet_no
+where s.sheet_no = @p2 and c.approve_flag <> '1'
+  and not exists(select 1 from t_im_branch_stock b where b.branch_no = c.branch_no and b.item_no = s.item_no);
+update t_im_check_init set approve_flag = '1', confirm_man = @p3, work_date = getdate(), end_time = getdate()
+where sheet_no = @p2 and approve_flag <> '1';
+select case when changes() > 0 then 'Y' else 'N' end as result,
+       case when changes() > 0 then '盘点批次[' || @p2 || ']审核成功' else '盘点批次[' || @p2 || ']不存在或已审核' end as message;
+
+-- procedure: pr_ipad_pos_sheet_selectpdsum
+select case when exists(select 1 from t_im_check_init where sheet_no = @p1) then 'Y' else 'N' end as result,
+       case when exists(select 1 from t_im_check_init where sheet_no = @p1) then '' else '盘点批次[' || @p1 || ']不存在' end as message;
+
+-- procedure: pr_ipad_pos_sheet_selectpdmaster
+select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on b.branch_no = m.branch_no where m.sheet_no = @p1;
+
+-- procedure: pr_ipad_pos_sheet_selectpddetail
+select s.*, i.item_name, i.item_size, i.unit_no from t_im_check_sum s left join t_bd_item_info i on i.item_no = s.item_no
+where s.sheet_no = @p1 order by s.item_no;
