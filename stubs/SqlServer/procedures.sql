@@ -143,3 +143,50 @@ select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on
 -- procedure: pr_ipad_pos_sheet_selectpddetail
 select s.*, i.item_name, i.item_size, i.unit_no from t_im_check_sum s left join t_bd_item_info i on i.item_no = s.item_no
 where s.sheet_no = @p1 order by s.item_no;
+
+-- procedure: pr_ipad_pos_querypayflow_new
+-- @p1 branch, @p2 flow number: the bill's payment lines
+select cast(p.flow_id as integer) as flow_id, p.flow_no, p.pay_way, i.pay_name, p.pay_amount, p.coin_rate, p.sell_way, p.sale_amount,
+       p.card_no, p.card_id, p.vip_no, p.sale_man, 0 as card_remain_amount, p.oper_date
+from t_rm_payflow p left join t_bd_payment_info i on i.pay_way = p.pay_way
+where p.branch_no = @p1 and p.flow_no = @p2 order by cast(p.flow_id as integer);
+
+-- procedure: pr_ipad_pos_sheet_selectsheet
+-- @p1 sheet type, @p2 sheet number (part), @p3 approve flag or '%', @p4 operator, @p5 from date,
+-- @p6 to date, @p7 page size, @p8 page index, @p9 branch (the sheet's or the receiving one)
+select m.*, b.branch_name, d.branch_name as d_branch_name, o.oper_name from t_pm_sheet_master m
+left join t_bd_branch_info b on b.branch_no = m.branch_no left join t_bd_branch_info d on d.branch_no = m.d_branch_no
+left join t_sys_operator o on o.oper_id = m.oper_id
+where m.trans_no like coalesce(@p1, '') || '%' and m.sheet_no like '%' || coalesce(@p2, '') || '%' and m.approve_flag like @p3
+  and (coalesce(@p4, '') = '' or m.oper_id = @p4)
+  and (coalesce(@p5, '') = '' or m.oper_date >= @p5) and (coalesce(@p6, '') = '' or substr(m.oper_date, 1, 10) <= @p6)
+  and (m.branch_no = @p9 or m.d_branch_no = @p9)
+order by m.sheet_no desc limit @p7 offset (@p8 - 1) * @p7;
+
+-- procedure: pr_ipad_pos_sheet_selectmaster
+select m.*, b.branch_name, d.branch_name as d_branch_name, o.oper_name from t_pm_sheet_master m
+left join t_bd_branch_info b on b.branch_no = m.branch_no left join t_bd_branch_info d on d.branch_no = m.d_branch_no
+left join t_sys_operator o on o.oper_id = m.oper_id
+where m.trans_no = @p1 and m.sheet_no = @p2;
+
+-- procedure: pr_ipad_pos_sheet_selectdetail
+-- @p1 sheet type, @p2 sheet number, @p3 isIntroduce (not used)
+select d.*, i.item_name, i.item_subno, i.item_clsno, i.unit_no, i.item_size, coalesce(s.stock_qty, 0) as stock_qty,
+       d.real_qty * d.valid_price as PRICE_AMT
+from t_pm_sheet_detail d join t_pm_sheet_master m on m.sheet_no = d.sheet_no
+left join t_bd_item_info i on i.item_no = d.item_no left join t_im_branch_stock s on s.branch_no = m.branch_no and s.item_no = d.item_no
+where m.trans_no = @p1 and d.sheet_no = @p2 order by d.flow_id;
+
+-- procedure: pr_ipad_pos_sheet_approvesheet
+-- @p1 sheet type, @p2 branch, @p3 sheet number, @p4 operator; stopped or approved sheets are refused
+update t_pm_sheet_master set approve_flag = '1', confirm_man = @p4, work_date = getdate()
+where trans_no = @p1 and sheet_no = @p3 and approve_flag <> '1' and order_status <> '1';
+select case when changes() > 0 then 'Y' else 'N' end as result,
+       case when changes() > 0 then '单据[' || @p3 || ']审核成功' else '单据[' || @p3 || ']不存在、已审核或已终止' end as message;
+
+-- procedure: pr_ipad_pos_sheet_stopsheet
+-- @p1 sheet type, @p2 sheet number, @p3 operator; approved or stopped sheets are refused
+update t_pm_sheet_master set order_status = '1', confirm_man = @p3, work_date = getdate()
+where trans_no = @p1 and sheet_no = @p2 and approve_flag <> '1' and order_status <> '1';
+select case when changes() > 0 then 'Y' else 'N' end as result,
+       case when changes() > 0 then '单据[' || @p2 || ']已终止' else '单据[' || @p2 || ']不存在、已审核或已终止' end as message;
