@@ -1,7 +1,7 @@
 /*
  * Stand-in for the PetaPoco micro-ORM (Server.PetaPoco), which no package registry serves here.
  * It holds only the members the business code calls, over ADO.NET's SqlClient: @0..@n in the SQL
- * are the positional arguments, sent as parameters; result rows are mapped to the public
+ * are the positional arguments, sent as parameters (a parameter object as it is); result rows are mapped to the public
  * properties of T by column name (case-insensitive), or, for a plain type, from the first column.
  */
 using System;
@@ -119,7 +119,17 @@ namespace Server.PetaPoco
             SqlCommand cmd = new SqlCommand(sql, _connection, _transaction);
             for (int i = 0; args != null && i < args.Length; i++)
             {
-                cmd.Parameters.AddWithValue("@" + i, args[i] ?? DBNull.Value);
+                IDbDataParameter given = args[i] as IDbDataParameter;
+                if (given != null)
+                {
+                    // A parameter object (an output one, say) is sent as it is, under its position's name.
+                    given.ParameterName = "@" + i;
+                    cmd.Parameters.Add(given);
+                }
+                else
+                {
+                    cmd.Parameters.AddWithValue("@" + i, args[i] ?? DBNull.Value);
+                }
             }
             return cmd;
         }

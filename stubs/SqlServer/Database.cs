@@ -3,8 +3,8 @@
  * T-SQL the program sends is mapped to SQLite here: dbo. names, getdate(), isnull(),
  * convert(char(n),x,style), N'..' literals, and "exec proc args" calls of the procedures kept in
  * procedures.sql. A procedure there is a SQLite script that takes its arguments as @p1..@pn (and
- * by name, where the caller names them); a result whose columns are all named "@x" sets the
- * output parameter @x instead of being sent.
+ * by name, where the caller names them; one it leaves out is NULL); a result whose columns are
+ * all named "@x" sets the output parameter @x instead of being sent.
  */
 using System.Globalization;
 using System.Text.RegularExpressions;
@@ -105,6 +105,7 @@ public sealed class Connection(SqliteConnection connection, Database database) :
             throw new InvalidOperationException("Could not find stored procedure '" + name + "'.");
         var bound = args.Select((a, i) => ("@p" + (i + 1), a.Value)).ToList();
         bound.AddRange(args.Where(a => a.Name != "").Select(a => (a.Name, a.Value)));
+        bound.AddRange(Regex.Matches(body, @"(?<![\w@])@\w+").Select(m => (m.Value, (object?)null)));
         return Run(w, body, bound, args, inProc);
     }
 

@@ -190,3 +190,123 @@ update t_pm_sheet_master set order_status = '1', confirm_man = @p3, work_date = 
 where trans_no = @p1 and sheet_no = @p2 and approve_flag <> '1' and order_status <> '1';
 select case when changes() > 0 then 'Y' else 'N' end as result,
        case when changes() > 0 then '单据[' || @p2 || ']已终止' else '单据[' || @p2 || ']不存在、已审核或已终止' end as message;
+
+-- Reports: @columns is "code:title,..." and @formats each column's format, S (text) or N (number).
+
+-- procedure: pr_ipad_pos_rpt_itemsaleflow
+select 'flow_no:小票号,oper_date:销售时间,item_no:商品编码,item_name:商品名称,sale_qnty:数量,sale_price:售价,sale_money:金额,oper_id:收银员' as "@columns",
+       'S,S,S,S,N,N,N,S' as "@formats";
+select s.flow_id, s.branch_no, b.branch_name, s.flow_no, s.oper_date, i.item_brand, i.item_no, i.item_name, i.item_size, i.unit_no, s.sell_way,
+       s.sale_qnty, s.sale_price, s.sale_money, s.source_price, s.source_price * s.sale_qnty as source_money,
+       case when s.source_price <> 0 then round(s.sale_price / s.source_price, 4) else 1 end as zkl,
+       s.oper_id, o.oper_name, s.sale_man, s.card_no, s.card_id, i.item_subno, i.item_clsno, i.main_supcust, s.spec_flag
+from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no left join t_bd_branch_info b on b.branch_no = s.branch_no
+left join t_sys_operator o on o.oper_id = s.oper_id
+where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
+  and (coalesce(@cashier, '') = '' or s.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or s.sale_man = @saleMan)
+  and (coalesce(@saleWay, '') = '' or s.sell_way = @saleWay) and (coalesce(@flowNo, '') = '' or s.flow_no = @flowNo)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@vipNo, '') = '' or s.card_no = @vipNo)
+order by s.oper_date, s.flow_no, cast(s.flow_id as integer);
+
+-- procedure: pr_ipad_pos_rpt_itemsaleflow_total
+select sum(s.sale_qnty) as sale_qnty, sum(s.sale_money) as sale_money, sum(s.source_price * s.sale_qnty) as source_money
+from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no
+where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
+  and (coalesce(@cashier, '') = '' or s.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or s.sale_man = @saleMan)
+  and (coalesce(@saleWay, '') = '' or s.sell_way = @saleWay) and (coalesce(@flowNo, '') = '' or s.flow_no = @flowNo)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@vipNo, '') = '' or s.card_no = @vipNo);
+
+-- procedure: pr_ipad_pos_rpt_salepayflow
+select 'flow_no:小票号,oper_date:销售时间,pay_way:付款方式,pay_amount:付款金额,rmbAmt:折合金额,oper_id:收银员' as "@columns", 'S,S,S,N,N,S' as "@formats";
+select p.branch_no, b.branch_name, p.flow_no, p.oper_date, p.sell_way, p.sale_amount as sale_money, p.pay_way, p.coin_rate, p.pay_amount,
+       p.pay_amount * coalesce(p.coin_rate, 1) as rmbAmt, p.card_no, p.vip_no, p.card_id, p.oper_id, o.oper_name, p.sale_man, p.voucher_no, p.memo
+from t_rm_payflow p left join t_bd_branch_info b on b.branch_no = p.branch_no left join t_sys_operator o on o.oper_id = p.oper_id
+where p.branch_no like coalesce(@branchNo, '') || '%' and substr(p.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
+  and (coalesce(@cashier, '') = '' or p.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or p.sale_man = @saleMan)
+  and (coalesce(@saleWay, '') = '' or p.sell_way = @saleWay) and (coalesce(@flowNo, '') = '' or p.flow_no = @flowNo)
+  and (coalesce(@vipNo, '') = '' or p.vip_no = @vipNo)
+order by p.oper_date, p.flow_no, cast(p.flow_id as integer);
+
+-- procedure: pr_ipad_pos_rpt_salepayflow_total
+select sum(p.sale_amount) as sale_money, sum(p.pay_amount) as pay_amount, sum(p.pay_amount * coalesce(p.coin_rate, 1)) as rmbAmt
+from t_rm_payflow p
+where p.branch_no like coalesce(@branchNo, '') || '%' and substr(p.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
+  and (coalesce(@cashier, '') = '' or p.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or p.sale_man = @saleMan)
+  and (coalesce(@saleWay, '') = '' or p.sell_way = @saleWay) and (coalesce(@flowNo, '') = '' or p.flow_no = @flowNo)
+  and (coalesce(@vipNo, '') = '' or p.vip_no = @vipNo);
+
+-- procedure: pr_ipad_pos_rpt_saledaytotal
+-- Sales per item: sell_way B is a return, C a gift, any other a sale.
+select 'item_no:商品编码,item_name:商品名称,sale_qty:销售数量,sale_amt:销售金额,ret_qty:退货数量,sub_qty:小计数量,sub_amt:小计金额' as "@columns",
+       'S,S,N,N,N,N,N' as "@formats";
+select i.item_no, i.item_name, i.item_size, i.unit_no, i.item_subno, i.item_clsno,
+       sum(case when s.sell_way not in ('B', 'C') then s.sale_qnty else 0 end) as sale_qty,
+       sum(case when s.sell_way not in ('B', 'C') then s.sale_money else 0 end) as sale_amt,
+       sum(case when s.sell_way = 'B' then s.sale_qnty else 0 end) as ret_qty, sum(case when s.sell_way = 'B' then s.sale_money else 0 end) as ret_amt,
+       sum(case when s.sell_way = 'C' then s.sale_qnty else 0 end) as giv_qty, sum(case when s.sell_way = 'C' then s.sale_money else 0 end) as giv_amt,
+       sum(case when s.sell_way = 'B' then -s.sale_qnty else s.sale_qnty end) as sub_qty,
+       sum(case when s.sell_way = 'B' then -s.sale_money else s.sale_money end) as sub_amt,
+       round(sum(s.sale_money) / nullif(sum(s.sale_qnty), 0), 2) as avg_saleprice
+from t_rm_saleflow s join t_bd_item_info i on i.item_no = s.item_no
+where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1, 10) between substr(@dateBegin, 1, 10) and substr(@dateEnd, 1, 10)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@itemNo, '') = '' or i.item_no = @itemNo) and (coalesce(@itemSubNo, '') = '' or i.item_subno = @itemSubNo)
+  and (coalesce(@itemRem, '') = '' or i.item_subname like '%' || @itemRem || '%') and (coalesce(@supNo, '') = '' or i.main_supcust = @supNo)
+group by i.item_no order by i.item_no;
+
+-- procedure: pr_ipad_pos_rpt_saledaytotal_sum
+select sum(case when s.sell_way not in ('B', 'C') then s.sale_qnty else 0 end) as sale_qty,
+       sum(case when s.sell_way not in ('B', 'C') then s.sale_money else 0 end) as sale_amt,
+       sum(case when s.sell_way = 'B' then s.sale_qnty else 0 end) as ret_qty,
+       sum(case when s.sell_way = 'B' then -s.sale_qnty else s.sale_qnty end) as sub_qty,
+       sum(case when s.sell_way = 'B' then -s.sale_money else s.sale_money end) as sub_amt
+from t_rm_saleflow s join t_bd_item_info i on i.item_no = s.item_no
+where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1, 10) between substr(@dateBegin, 1, 10) and substr(@dateEnd, 1, 10)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@itemNo, '') = '' or i.item_no = @itemNo) and (coalesce(@itemSubNo, '') = '' or i.item_subno = @itemSubNo)
+  and (coalesce(@itemRem, '') = '' or i.item_subname like '%' || @itemRem || '%') and (coalesce(@supNo, '') = '' or i.main_supcust = @supNo);
+
+-- procedure: pr_ipad_pos_rpt_itemstock
+-- The stock of @queryBranchNo, or of @branchNo when it is empty.
+select 'branch_no:门店,item_no:商品编码,item_name:商品名称,stock_qty:库存数量,stock_amt:库存金额,stock_sale:售价金额' as "@columns", 'S,S,S,N,N,N' as "@formats";
+select s.branch_no, b.branch_name, i.item_clsno, i.item_no, i.item_name, s.stock_qty, i.price as cost_price, s.stock_qty * i.price as stock_amt,
+       i.sale_price, s.stock_qty * i.sale_price as stock_sale, i.unit_no, i.item_size, i.item_subno, i.item_brand
+from t_im_branch_stock s join t_bd_item_info i on i.item_no = s.item_no left join t_bd_branch_info b on b.branch_no = s.branch_no
+where s.branch_no = coalesce(nullif(@queryBranchNo, ''), @branchNo)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@itemNo, '') = '' or i.item_no = @itemNo) and (coalesce(@itemSubNo, '') = '' or i.item_subno = @itemSubNo)
+  and (coalesce(@itemRem, '') = '' or i.item_subname like '%' || @itemRem || '%') and (coalesce(@itemName, '') = '' or i.item_name like '%' || @itemName || '%')
+order by i.item_no;
+
+-- procedure: pr_ipad_pos_rpt_itemstock_total
+select sum(s.stock_qty) as stock_qty, sum(s.stock_qty * i.price) as stock_amt, sum(s.stock_qty * i.sale_price) as stock_sale
+from t_im_branch_stock s join t_bd_item_info i on i.item_no = s.item_no
+where s.branch_no = coalesce(nullif(@queryBranchNo, ''), @branchNo)
+  and (coalesce(@clsNo, '') = '' or i.item_clsno like @clsNo || '%') and (coalesce(@brandNo, '') = '' or i.item_brand = @brandNo)
+  and (coalesce(@itemNo, '') = '' or i.item_no = @itemNo) and (coalesce(@itemSubNo, '') = '' or i.item_subno = @itemSubNo)
+  and (coalesce(@itemRem, '') = '' or i.item_subname like '%' || @itemRem || '%') and (coalesce(@itemName, '') = '' or i.item_name like '%' || @itemName || '%');
+
+-- General queries (GeneralQuery.Query): pr_ipad_pos_query_<ReportName>, paged by @PageSize and @PageIndex.
+
+-- procedure: pr_ipad_pos_query_GoodItemQuery
+-- @item_no or @item_name (part), @branch_no for the stock
+select i.item_no, i.item_name, i.item_subno, i.item_size, i.unit_no, i.item_clsno, i.main_supcust, i.price, i.sale_price, i.vip_price,
+       i.base_price, coalesce(s.stock_qty, 0) as stock_qty, i.item_stock, i.combine_sta
+from t_bd_item_info i left join t_im_branch_stock s on s.item_no = i.item_no and s.branch_no = @branch_no
+where (coalesce(@item_no, '') = '' or i.item_no = @item_no) and (coalesce(@item_name, '') = '' or i.item_name like '%' || @item_name || '%')
+order by i.item_no limit @PageSize offset (@PageIndex - 1) * @PageSize;
+
+-- procedure: pr_ipad_pos_query_SaleQuery
+-- Sales per branch and item from @date_begin to @date_end, optionally of one @branch_no
+select s.branch_no, s.item_no, i.item_name, i.item_size, i.unit_no, sum(s.sale_qnty) as sale_qty, sum(s.sale_money) as sale_amt,
+       i.main_supcust as supcust_no, substr(min(s.oper_date), 1, 10) as oper_date
+from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no
+where (coalesce(@branch_no, '') = '' or s.branch_no = @branch_no)
+  and substr(s.oper_date, 1, 10) between coalesce(@date_begin, '0000') and coalesce(@date_end, '9999')
+group by s.branch_no, s.item_no order by s.branch_no, s.item_no limit @PageSize offset (@PageIndex - 1) * @PageSize;
+
+-- procedure: pr_ipad_pos_query_BranchInfoQuery
+select branch_no, branch_name from t_bd_branch_info where (coalesce(@branch_name, '') = '' or branch_name like '%' || @branch_name || '%')
+order by branch_no limit @PageSize offset (@PageIndex - 1) * @PageSize;
