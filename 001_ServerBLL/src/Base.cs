@@ -5,6 +5,9 @@ using System.Data;
 using System.IO;
 using System.Runtime.Serialization.Json;
 using System.Text.RegularExpressions;
+using Server.Common;
+using Server.Model;
+using Server.PetaPoco;
 
 namespace Server.BLL
 {
@@ -48,5 +51,41 @@ namespace Server.BLL
             return result;
         }
 
+        /// <summary>
+        /// Runs work in a transaction: SUCCESS with result "Y", or FAILED with the reason, logged.
+        /// </summary>
+        protected string RunInTransaction(string name, Action<Database> work)
+        {
+            Response<ProcedureResult> response = new Response<ProcedureResult>();
+            try
+            {
+                using (Database db = AppContext.GetConnect())
+                {
+                    try
+                    {
+                        db.EnableAutoSelect = false;
+                        db.BeginTransaction();
+                        work(db);
+                        db.CompleteTransaction();
+                        response.Data = new ProcedureResult() { result = "Y", message = "操作成功" };
+                        response.Code = Codes.SUCCESS;
+                    }
+                    catch (Exception ex)
+                    {
+                        db.AbortTransaction();
+                        response.Code = Codes.FAILED;
+                        response.Message = ex.Message;
+                        GLog.WriteLog(name + ":" + ex.Message);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                response.Code = Codes.FAILED;
+                response.Message = ex.Message;
+                GLog.WriteLog(name + ":" + ex.Message);
+            }
+            return ObjectToJsonString(response);
+        }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Server.Common;
 using Server.Model;
-using Server.PetaPoco;
 
 namespace Server.BLL
 {
@@ -16,7 +15,7 @@ namespace Server.BLL
         public string AddItemInfo<T>(T request) where T : Request<AddItemInfoRequest>
         {
             AddItemInfoRequest item = request.Data;
-            return Run("AddItemInfo", db =>
+            return RunInTransaction("AddItemInfo", db =>
             {
                 if (db.Single<int>("select count(1) from t_bd_item_info where item_no=@0", item.item_no) > 0)
                 {
@@ -34,47 +33,13 @@ namespace Server.BLL
         /// </summary>
         public string UpdateItemStatus<T>(T request) where T : Request<UpdateItemStatusRequest>
         {
-            return Run("UpdateItemStatus", db =>
+            return RunInTransaction("UpdateItemStatus", db =>
             {
                 if (db.Execute("update t_bd_item_info set status=@0 where item_no=@1", request.Data.new_status, request.Data.item_no) == 0)
                 {
                     throw new ApplicationException("商品[" + request.Data.item_no + "]不存在!");
                 }
             });
-        }
-
-        private string Run(string name, Action<Database> work)
-        {
-            Response<ProcedureResult> response = new Response<ProcedureResult>();
-            try
-            {
-                using (Database db = AppContext.GetConnect())
-                {
-                    try
-                    {
-                        db.EnableAutoSelect = false;
-                        db.BeginTransaction();
-                        work(db);
-                        db.CompleteTransaction();
-                        response.Data = new ProcedureResult() { result = "Y", message = "操作成功" };
-                        response.Code = Codes.SUCCESS;
-                    }
-                    catch (Exception ex)
-                    {
-                        db.AbortTransaction();
-                        response.Code = Codes.FAILED;
-                        response.Message = ex.Message;
-                        GLog.WriteLog(name + ":" + ex.Message);
-                    }
-                }
-            }
-            catch (Exception ex)
-            {
-                response.Code = Codes.FAILED;
-                response.Message = ex.Message;
-                GLog.WriteLog(name + ":" + ex.Message);
-            }
-            return ObjectToJsonString(response);
         }
     }
 }

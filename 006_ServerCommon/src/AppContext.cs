@@ -24,6 +24,8 @@ namespace Server.Common
 
         private static readonly byte[] DesKey = Encoding.ASCII.GetBytes("PosSvr#1");
 
+        private static readonly object ConfigLock = new object();
+
         /// <summary>
         /// 程序编译日期
         /// </summary>
@@ -67,7 +69,7 @@ namespace Server.Common
 
         public static string GetConfigValue(string key, string defaultValue)
         {
-            lock (DesKey)
+            lock (ConfigLock)
             {
                 KeyValueConfigurationElement item = OpenConfig().AppSettings.Settings[key];
                 return item == null || item.Value == null ? defaultValue : item.Value;
@@ -76,7 +78,7 @@ namespace Server.Common
 
         public static void SaveConfigValue(string key, string value)
         {
-            lock (DesKey)
+            lock (ConfigLock)
             {
                 Configuration config = OpenConfig();
                 if (config.AppSettings.Settings[key] == null)
