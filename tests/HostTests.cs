@@ -25,25 +25,55 @@ namespace Server.Tests
             // The fixture started Server.exe, which ran talrorex5/server_up.ini's script.
             Assert.Equal("ran", server.Sql("select sys_var_value from t_sys_system where sys_var_id='up_test'"));
 
+            var run = StartWindow();
+            Assert.Empty(run.Messages);
+            Assert.Contains("#3 服务启动完成.", run.Log);
+            Assert.True(run.Listening);
+        }
+
+        [Fact]
+        public void Start_WhenDatabaseCannotOpen_ShowsError_OpensSettings_AndStillStartsService()
+        {
+            server.SaveDbSettings("wrong");
+            try
+            {
+                var run = StartWindow();
+                Assert.Contains("Login failed for user 'sa'", run.Messages[0]);
+                Assert.Equal("FrmDB", run.Messages[1]);
+                Assert.Contains("#3 服务启动完成.", run.Log);
+            }
+            finally
+            {
+                server.SaveDbSettings(ServerFixture.DbPassword);
+            }
+        }
+
+        /// <summary>Opens the main window on a free port and waits for the service's start line.</summary>
+        private static StartRun StartWindow()
+        {
             int port = ServerFixture.FreePort();
             AppContext.SaveConfigValue("ListenPort", port.ToString());
-            string text = null;
-            bool listening = false;
+            StartRun result = new StartRun();
             // Its own thread: closing the service leaves Mono's ambient-transaction state behind on it.
             Thread window = new Thread(() =>
             {
                 FrmMain main = new FrmMain();
                 TextBox log = Ui.Field<TextBox>(main, "txtLog");
-                Assert.Empty(Ui.Run(() => main.Show(), () => log.Text.Contains("#3 服务启动完成.")));
-                text = log.Text;
-                listening = Server.Common.Gfunc.IsPortOccuped(port);
+                result.Messages = Ui.Run(() => main.Show(), () => log.Text.Contains("#3 服务启动完成."));
+                result.Log = log.Text;
+                result.Listening = Server.Common.Gfunc.IsPortOccuped(port);
                 main.Close();
             });
             window.Start();
             window.Join();
-            Assert.Contains("#3 服务启动完成.", text);
-            Assert.True(listening);
-            server.SaveDbSettings(ServerFixture.DbPassword);
+            return result;
+        }
+
+        private class StartRun
+        {
+            public System.Collections.Generic.List<string> Messages;
+            public string Log;
+            public bool Listening;
         }
 
         [Fact]

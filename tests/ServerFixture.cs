@@ -138,7 +138,7 @@ namespace Server.Tests
     {
     }
 
-    /// <summary>Runs window code on the test thread; message boxes it opens are read and closed.</summary>
+    /// <summary>Runs window code on the test thread; message boxes it opens are read and closed, and so is a database settings dialog.</summary>
     public static class Ui
     {
         public static List<string> Run(Action body, Func<bool> until = null)
@@ -151,6 +151,11 @@ namespace Server.Tests
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
                         messages.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f));
+                        f.Close();
+                    }
+                    foreach (FrmDB f in Application.OpenForms.OfType<FrmDB>().ToList())
+                    {
+                        messages.Add("FrmDB");
                         f.Close();
                     }
                 };
