@@ -52,6 +52,8 @@ public sealed class Session(TcpClient client, Dictionary<string, string> setting
             {
                 while (_tds.ReadMessage() is { } message)
                 {
+                    // A pooled connection taken again starts afresh: what it left open is rolled back.
+                    if ((message.Status & 0x08) != 0) _db?.Execute("ROLLBACK");
                     var reply = Handle(message.Type, message.Data);
                     if (reply != null) _tds.WriteMessage(0x04, reply);
                 }

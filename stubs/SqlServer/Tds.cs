@@ -24,10 +24,12 @@ public sealed class TdsStream(NetworkStream stream)
     public int PacketSize = 4096;
     private byte _packetId;
 
-    public (byte Type, byte[] Data)? ReadMessage()
+    /// <summary>Reads one message; Status is its first packet's status (0x08: reset the connection first).</summary>
+    public (byte Type, byte Status, byte[] Data)? ReadMessage()
     {
         var data = new MemoryStream();
         var header = new byte[8];
+        int status = -1;
         while (true)
         {
             if (!ReadExact(header)) return null;
@@ -35,7 +37,8 @@ public sealed class TdsStream(NetworkStream stream)
             var payload = new byte[length - 8];
             if (!ReadExact(payload)) return null;
             data.Write(payload);
-            if ((header[1] & 0x01) != 0) return (header[0], data.ToArray());
+            if (status < 0) status = header[1];
+            if ((header[1] & 0x01) != 0) return (header[0], (byte)status, data.ToArray());
         }
     }
 
@@ -207,7 +210,7 @@ public sealed class TokenWriter
                 var t = (DateTime)v;
                 _w.Write((byte)8);
                 _w.Write((int)(t.Date - new DateTime(1900, 1, 1)).TotalDays);
-                _w.Write((uint)Math.Round(t.TimeOfDay.TotalMilliseconds * 0.3));
+                _w.Write((uint)Math.Min(25919999, Math.Round(t.TimeOfDay.TotalMilliseconds * 0.3)));
                 break;
             case ColumnKind.NVarCharMax:
                 if (v == null) { _w.Write(ulong.MaxValue); break; }
