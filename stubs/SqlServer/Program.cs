@@ -54,8 +54,19 @@ public sealed class Session(TcpClient client, Dictionary<string, string> setting
                 {
                     // A pooled connection taken again starts afresh: what it left open is rolled back.
                     if ((message.Status & 0x08) != 0) _db?.Execute("ROLLBACK");
-                    var reply = Handle(message.Type, message.Data);
-                    if (reply != null) _tds.WriteMessage(0x04, reply);
+                    byte[] reply;
+                    try
+                    {
+                        reply = Handle(message.Type, message.Data);
+                    }
+                    catch (Exception ex) when (ex is not IOException)
+                    {
+                        var w = new TokenWriter();
+                        w.Message(true, 50000, 16, ex.Message);
+                        w.Done(0xFD, TokenWriter.DoneError, 0);
+                        reply = w.ToArray();
+                    }
+                    _tds.WriteMessage(0x04, reply);
                 }
             }
         }
@@ -68,7 +79,7 @@ public sealed class Session(TcpClient client, Dictionary<string, string> setting
         }
     }
 
-    private byte[]? Handle(byte type, byte[] data)
+    private byte[] Handle(byte type, byte[] data)
     {
         var w = new TokenWriter();
         switch (type)
