@@ -1,8 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+
+using static Server.Tests.Json;
 
 namespace Server.Tests
 {
@@ -17,15 +18,6 @@ namespace Server.Tests
         public BusinessJobTests(ServerFixture server)
         {
             this.server = server;
-        }
-
-        private static Dictionary<string, object> D(object o) { return (Dictionary<string, object>)o; }
-        private static object[] L(object o) { return ((IEnumerable)o).Cast<object>().ToArray(); }
-
-        private static Dictionary<string, object> Ok(Dictionary<string, object> answer)
-        {
-            Assert.True(0.Equals(answer["Code"]), (string)answer["Message"]);
-            return answer;
         }
 
         private Dictionary<string, object> Settle(string flow)

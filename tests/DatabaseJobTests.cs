@@ -1,9 +1,10 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Server.Common;
 using Xunit;
+
+using static Server.Tests.Json;
 
 namespace Server.Tests
 {
@@ -17,9 +18,6 @@ namespace Server.Tests
         {
             this.server = server;
         }
-
-        private static Dictionary<string, object> D(object o) { return (Dictionary<string, object>)o; }
-        private static object[] L(object o) { return ((IEnumerable)o).Cast<object>().ToArray(); }
 
         private static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
 

@@ -1,8 +1,9 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+
+using static Server.Tests.Json;
 
 namespace Server.Tests
 {
@@ -26,9 +27,6 @@ namespace Server.Tests
                 server.Sql("insert into t_im_branch_stock(branch_no, item_no, stock_qty) values(@0, @1, 10)", branch, item);
             }
         }
-
-        private static Dictionary<string, object> D(object o) { return (Dictionary<string, object>)o; }
-        private static object[] L(object o) { return ((IEnumerable)o).Cast<object>().ToArray(); }
 
         private Dictionary<string, object> Call(string action, string model, object data)
         {

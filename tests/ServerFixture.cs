@@ -133,6 +133,25 @@ namespace Server.Tests
         }
     }
 
+    /// <summary>Reading the JSON answers the tests get back.</summary>
+    public static class Json
+    {
+        public static Dictionary<string, object> D(object o) { return (Dictionary<string, object>)o; }
+
+        public static object[] L(object o) { return ((System.Collections.IEnumerable)o).Cast<object>().ToArray(); }
+
+        public static Dictionary<string, object>[] Rows(object o) { return L(o).Select(D).ToArray(); }
+
+        /// <summary>Asserts Code 0, showing the answer's message when it is not.</summary>
+        public static Dictionary<string, object> Ok(Dictionary<string, object> answer)
+        {
+            Assert.True(0.Equals(answer["Code"]), (string)answer["Message"]);
+            return answer;
+        }
+
+        public static Dictionary<string, object> OkData(Dictionary<string, object> answer) { return D(Ok(answer)["Data"]); }
+    }
+
     [CollectionDefinition("server")]
     public class ServerCollection : ICollectionFixture<ServerFixture>
     {
