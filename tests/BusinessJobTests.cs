@@ -24,8 +24,8 @@ namespace Server.Tests
         {
             var sales = new[]
             {
-                new { flow_id = "1", flow_no = flow, item_no = "A1", sale_qnty = 2, sale_price = 5.0, sale_money = 10.0, sell_way = "A" },
-                new { flow_id = "2", flow_no = flow, item_no = "A2", sale_qnty = 1, sale_price = 4.5, sale_money = 4.5, sell_way = "A" },
+                new { flow_id = "1", flow_no = flow, item_no = "A1", sale_qnty = 2, sale_price = 5.0, sale_money = 10.0, sell_way = "A", card_no = "M" + id },
+                new { flow_id = "2", flow_no = flow, item_no = "A2", sale_qnty = 1, sale_price = 4.5, sale_money = 4.5, sell_way = "A", card_no = "M" + id },
             };
             var pays = new[]
             {
@@ -44,7 +44,7 @@ namespace Server.Tests
             var answer = Settle(flow);
             Assert.Equal(0, answer["Code"]);
             var data = D(answer["Data"]);
-            Assert.Equal("C" + id, data["VipCardNo"]);
+            Assert.Equal("M" + id, data["VipCardNo"]);
             var pays = L(data["payFlow"]).Select(D).ToArray();
             Assert.Equal(new[] { "RMB", "CRD" }, pays.Select(p => p["pay_way"]));
             Assert.Equal("储值卡", pays[1]["pay_name"]);
@@ -58,13 +58,14 @@ namespace Server.Tests
         }
 
         [Fact]
-        public void Acount_SettleConfirm_AnswersThePayments_OrRefusesUnknownBill()
+        public void Acount_SettleConfirm_AnswersSalesAndPayments_OrRefusesUnknownBill()
         {
             string flow = "F" + id;
             Settle(flow);
-            var answer = Ok(server.Call("Acount", "SettleConfirm", "BillInfoRequest", new { FlowNo = flow, OperId = "1001" }, "S01"));
-            Assert.Equal(14.5m, L(D(answer["Data"])["paylist"]).Select(D).Sum(p => Convert.ToDecimal(p["pay_amount"])));
-            answer = server.Call("Acount", "SettleConfirm", "BillInfoRequest", new { FlowNo = "none", OperId = "1001" }, "S01");
+            var data = OkData(server.Call("Acount", "SettleConfirm", "BillInfoRequest", new { FlowNo = flow, OperId = "1001" }, "S01"));
+            Assert.Equal(14.5m, Rows(data["paylist"]).Sum(p => Convert.ToDecimal(p["pay_amount"])));
+            Assert.Equal(new[] { "A1", "A2" }, Rows(data["salelist"]).Select(l => l["item_no"]));
+            var answer = server.Call("Acount", "SettleConfirm", "BillInfoRequest", new { FlowNo = "none", OperId = "1001" }, "S01");
             Assert.Equal(1, answer["Code"]);
         }
 
@@ -158,31 +159,42 @@ namespace Server.Tests
             Assert.Equal(1, server.Call("PmSheet", "ApprovePmSheet", "PmSheetApproveRequest", request)["Code"]);
         }
 
-        private string SavePriceSheet(decimal newPrice)
+        private string SavePriceSheet(decimal newPrice1)
         {
-            server.Sql("insert into t_bd_item_info(item_no, item_name, sale_price) values(@0, 'x', 5)", "Q" + id);
             var master = new { trans_no = "PX", branch_no = "0001", oper_id = "1001" };
-            var answer = server.Call("PriceEffect", "PriceEffectSave", "PriceEffectRequest", new { master, detail = new[] { new { item_no = "Q" + id, new_price = newPrice } }, sheet_no = "", iPadUid = "pad" });
-            Ok(answer);
-            return (string)D(D(answer["Data"])["master"])["sheet_no"];
+            var answer = server.Call("PriceEffect", "PriceEffectSave", "PriceEffectRequest", new { master, detail = new[] { new { item_no = "Q" + id, new_price1 = newPrice1 } }, sheet_no = "", iPadUid = "pad" });
+            return (string)D(OkData(answer)["master"])["sheet_no"];
         }
 
         [Fact]
-        public void PriceEffect_PriceEffectSave_KeepsOldAndNewPrice()
+        public void PriceEffect_PriceEffectSave_KeepsOldAndNewPrices_UnderANewNumber()
         {
+            server.Sql("insert into t_bd_item_info(item_no, item_name, price, sale_price) values(@0, 'x', 2, 5)", "Q" + id);
             string sheet = SavePriceSheet(6.5m);
             Assert.StartsWith("PX0001", sheet);
-            Assert.Equal(5m, Convert.ToDecimal(server.Sql("select old_price from t_pc_price_flow_detail where sheet_no=@0", sheet)));
+            Func<string, decimal> price = column => Convert.ToDecimal(server.Sql("select " + column + " from t_pc_price_flow_detail where sheet_no=@0", sheet));
+            Assert.Equal(new[] { 2m, 0m, 5m, 6.5m }, new[] { "old_price", "new_price", "old_price1", "new_price1" }.Select(price));
             Assert.Equal(5m, Convert.ToDecimal(server.Sql("select sale_price from t_bd_item_info where item_no=@0", "Q" + id)));
+
+            // On a new day the number still follows the price sheets already there.
+            server.Sql("update t_sys_sheetno_flow set last_time='2000-01-01' where sheet_id='PX' and branch_no='0001'");
+            long sheets = (long)server.Sql("select count(*) from t_pc_price_flow_master");
+            SavePriceSheet(7m);
+            Assert.Equal(sheets + 1, server.Sql("select count(*) from t_pc_price_flow_master"));
         }
 
         [Fact]
-        public void PriceEffect_PriceEffectApprove_PutsNewPriceOnItem_Once()
+        public void PriceEffect_PriceEffectApprove_PutsNewPricesOnItem_Once()
         {
-            string sheet = SavePriceSheet(6.5m);
+            string item = "Q" + id;
+            server.Sql("insert into t_bd_item_info(item_no, item_name, price, sale_price) values(@0, 'x', 2, 5)", item);
+            string sheet = SavePriceSheet(5.6m);
             var request = new { sheet_no = sheet, master = new { oper_id = "1002" } };
-            Assert.Equal(0, server.Call("PriceEffect", "PriceEffectApprove", "PriceEffectApproveRequest", request)["Code"]);
-            Assert.Equal(6.5m, Convert.ToDecimal(server.Sql("select sale_price from t_bd_item_info where item_no=@0", "Q" + id)));
+            Ok(server.Call("PriceEffect", "PriceEffectApprove", "PriceEffectApproveRequest", request));
+            Assert.Equal(2m, Convert.ToDecimal(server.Sql("select price from t_bd_item_info where item_no=@0", item)));
+            var line = new { flow_id = "1", flow_no = "PF" + id, branch_no = "0001", item_no = item, sale_qnty = 1 };
+            var priced = Rows(OkData(server.Call("ItemPrice", "QueryRequest", "ItemPriceQueryRequest", new { Items = new[] { line }, VipNo = "" }))["Items"]);
+            Assert.Equal(5.6m, Convert.ToDecimal(priced.Single()["sale_price"]));
             var answer = server.Call("PriceEffect", "PriceEffectApprove", "PriceEffectApproveRequest", request);
             Assert.Equal("单据[" + sheet + "]不存在或已审核!", answer["Message"]);
         }

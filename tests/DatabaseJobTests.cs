@@ -49,7 +49,8 @@ namespace Server.Tests
         {
             string item = Unique("I"), flow = Unique("F");
             Item(item, 12.5m, 11m);
-            var line = new { flow_id = "1", flow_no = flow, branch_no = "0001", item_no = item, sale_qnty = 2 };
+            // The branch is in the envelope; the line leaves it out.
+            var line = new { flow_id = "1", flow_no = flow, item_no = item, sale_qnty = 2 };
             var answer = server.Call("ItemPrice", "QueryRequest", "ItemPriceQueryRequest", new { Items = new[] { line }, VipNo = "" });
             Assert.Equal(0, answer["Code"]);
             var priced = D(L(D(answer["Data"])["Items"]).Single());

@@ -54,17 +54,21 @@ namespace Server.Tests
             string prefix = "PD" + branch + DateTime.Now.ToString("yyMMdd");
             Assert.Equal(prefix + "0001", batch);
             Assert.Equal(prefix + "0002", next);
+            // On a new day the number follows the batches already there.
+            server.Sql("update t_sys_sheetno_flow set last_time='2000-01-01' where sheet_id='PD' and branch_no=@0", branch);
+            Assert.Equal(prefix + "0003", NewBatch());
             Assert.Equal(2L, server.Sql("select count(*) from t_im_check_sum where sheet_no=@0 and stock_qty=10", batch));
             Assert.Equal(1L, server.Sql("select count(*) from t_ipad_pos_sheet where sheet_no=@0 and iPadUid='pad'", batch));
         }
 
         [Fact]
-        public void SelectPdSheet_ListsOpenBatchesOfTheBranch()
+        public void SelectPdSheet_ListsTheBranchBatches_ByApproval()
         {
             string batch = NewBatch();
-            var list = L(D(Call("SelectPdSheet", "PdSheetSelRequest", new { trans_no = "PD", Index = 1, Size = 10, approveflag = "0" })["Data"])["master"]);
-            Assert.Equal(new[] { batch }, list.Select(m => D(m)["sheet_no"]));
-            Assert.Empty(L(D(Call("SelectPdSheet", "PdSheetSelRequest", new { trans_no = "PD", Index = 1, Size = 10, approveflag = "2" })["Data"])["master"]));
+            Func<string, IEnumerable<object>> list = flag => Rows(D(Call("SelectPdSheet", "PdSheetSelRequest", new { trans_no = "PD", Index = 1, Size = 10, approveflag = flag })["Data"])["master"]).Select(m => m["sheet_no"]);
+            Assert.Equal(new[] { batch }, list("N"));
+            Assert.Equal(new[] { batch }, list(null));
+            Assert.Empty(list("Y"));
         }
 
         [Fact]

@@ -63,11 +63,8 @@ namespace Server.BLL
                         }
                         response.Data = new SettleAcountRespone();
                         response.Data.payFlow = db.Fetch<BillPayFlow>("exec pr_ipad_pos_querypayflow_new @0,@1", request.BranchNo, flowNo);
-                        BillPayFlow card = response.Data.payFlow.FirstOrDefault(p => !string.IsNullOrEmpty(p.card_no));
-                        if (card != null)
-                        {
-                            response.Data.VipCardNo = card.card_no;
-                        }
+                        // The member: vip_no of the payment lines, else card_no of the sale lines.
+                        response.Data.VipCardNo = pays.Select(p => p.vip_no).Concat(sales.Select(s => s.card_no)).FirstOrDefault(c => !string.IsNullOrEmpty(c));
                         db.CompleteTransaction();
                         response.Code = Codes.SUCCESS;
                         response.Message = "OK";
@@ -91,33 +88,11 @@ namespace Server.BLL
         }
 
         /// <summary>
-        /// Answers a settled bill's payment lines; FAILED when the bill doesn't exist.
+        /// Answers a settled bill's sale and payment lines, as BillInfo.QueryBillInfo does.
         /// </summary>
         public string SettleConfirm<T>(T request) where T : Request<BillInfoRequest>
         {
-            Response<BillInfoResponse> response = new Response<BillInfoResponse>();
-            try
-            {
-                using (Database db = AppContext.GetConnect())
-                {
-                    db.EnableAutoSelect = false;
-                    List<BillPayFlow> pays = db.Fetch<BillPayFlow>("exec pr_ipad_pos_querypayflow_new @0,@1", request.BranchNo, request.Data.FlowNo);
-                    if (pays.Count == 0)
-                    {
-                        throw new ApplicationException("查询交易不存在,请重新输入！");
-                    }
-                    response.Data = new BillInfoResponse() { paylist = pays };
-                }
-                response.Code = Codes.SUCCESS;
-                response.Message = "OK";
-            }
-            catch (Exception ex)
-            {
-                response.Code = Codes.FAILED;
-                response.Message = ex.Message;
-                GLog.WriteLog("SettleConfirm:" + ex.Message);
-            }
-            return ObjectToJsonString(response);
+            return new BillInfo().QueryBillInfo(request);
         }
     }
 }

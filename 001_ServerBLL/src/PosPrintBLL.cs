@@ -58,6 +58,11 @@ namespace Server.BLL
                 string printer = AppContext.GetConfigValue("CurrentPrinter", "");
                 if (printer != "")
                 {
+                    // Mono throws inside PrinterName for a printer that isn't installed.
+                    if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printer))
+                    {
+                        throw new ApplicationException("打印机[" + printer + "]无效!");
+                    }
                     document.PrinterSettings.PrinterName = printer;
                 }
                 if (!document.PrinterSettings.IsValid)
@@ -68,23 +73,27 @@ namespace Server.BLL
                 int next = 0;
                 document.PrintPage += (sender, e) =>
                 {
-                    float x = e.MarginBounds.Left, y = e.MarginBounds.Top, height = font.GetHeight(e.Graphics) + 4;
+                    // Drawn in points (k points to the hundredth of an inch of the page bounds): Mono's
+                    // print graphics measure in points whatever PageUnit says, so lines break where the page ends.
+                    e.Graphics.PageUnit = GraphicsUnit.Point;
+                    const float k = 0.72f;
+                    float x = e.MarginBounds.Left * k, y = e.MarginBounds.Top * k, bottom = e.MarginBounds.Bottom * k, height = font.GetHeight(e.Graphics) + 4 * k;
                     e.Graphics.DrawString(string.IsNullOrEmpty(request.reportname) ? master.sheet_no : request.reportname, title, Brushes.Black, x, y);
-                    y += title.GetHeight(e.Graphics) + 8;
+                    y += title.GetHeight(e.Graphics) + 8 * k;
                     foreach (string head in new[] { "单号: " + master.sheet_no, "门店: " + master.branch_no + " " + master.branch_name,
                         "日期: " + master.oper_date, "制单: " + master.oper_id + " " + master.oper_name, "打印: " + request.printoperator })
                     {
                         e.Graphics.DrawString(head, font, Brushes.Black, x, y);
                         y += height;
                     }
-                    float[] at = { x, x + 110, x + 300, x + 370, x + 440 };
+                    float[] at = { x, x + 110 * k, x + 300 * k, x + 370 * k, x + 440 * k };
                     string[] columns = { "商品编码", "商品名称", "数量", "单价", "金额" };
                     for (int i = 0; i < columns.Length; i++)
                     {
                         e.Graphics.DrawString(columns[i], font, Brushes.Black, at[i], y);
                     }
                     y += height;
-                    for (; next < lines.Count && y + height < e.MarginBounds.Bottom; next++, y += height)
+                    for (; next < lines.Count && y + height < bottom; next++, y += height)
                     {
                         PosSheetPrintDetail line = lines[next];
                         string[] cells = { line.item_no, line.item_name, line.real_qty.ToString("0.##"), line.valid_price.ToString("0.00"), line.sub_amt.ToString("0.00") };

@@ -29,7 +29,7 @@ namespace Server.BLL
                         string sheetNo = request.Data.sheet_no;
                         if (string.IsNullOrEmpty(sheetNo))
                         {
-                            sheetNo = new GetSheetNo().GetNewSheetNo(master.trans_no.Trim(), request.BranchNo, db);
+                            sheetNo = SaleJC.GetSheetNo(master.trans_no.Trim(), "t_pc_price_flow_master", request.BranchNo, db);
                             new PdSheet().InsertGuid(request.Data.iPadUid, sheetNo, db);
                         }
                         else if (db.Fetch<t_pc_price_flow_master>(SelectMaster, sheetNo).Any(m => m.approve_flag == "1"))
@@ -43,9 +43,9 @@ namespace Server.BLL
                             sheetNo, master.trans_no.Trim(), master.branch_no ?? request.BranchNo, master.valid_date, master.chgtype, master.oper_id, master.branchlist, master.other1);
                         foreach (t_pc_price_flow_detail line in request.Data.detail)
                         {
-                            db.Execute("insert into t_pc_price_flow_detail(sheet_no, item_no, price_type, start_date, end_date, old_price, new_price)"
-                                + " select @0, item_no, @1, @2, @3, sale_price, @4 from t_bd_item_info where item_no=@5",
-                                sheetNo, line.price_type, line.start_date, line.end_date, line.new_price, line.item_no);
+                            db.Execute("insert into t_pc_price_flow_detail(sheet_no, item_no, price_type, start_date, end_date, old_price, new_price, old_price1, new_price1)"
+                                + " select @0, item_no, @1, @2, @3, price, @4, sale_price, @5 from t_bd_item_info where item_no=@6",
+                                sheetNo, line.price_type, line.start_date, line.end_date, line.new_price, line.new_price1, line.item_no);
                         }
                         db.Execute("update t_pc_price_flow_master set sheet_amt=(select count(1) from t_pc_price_flow_detail where sheet_no=@0) where sheet_no=@0", sheetNo);
                         response.Data.master = db.Fetch<t_pc_price_flow_master>(SelectMaster, sheetNo).FirstOrDefault();
@@ -88,7 +88,9 @@ namespace Server.BLL
                         {
                             throw new ApplicationException("单据[" + sheetNo + "]不存在或已审核!");
                         }
-                        db.Execute("update t_bd_item_info set sale_price=(select d.new_price from t_pc_price_flow_detail d where d.sheet_no=@0 and d.item_no=t_bd_item_info.item_no)"
+                        // 新进价 goes to price, 新零售价1 to sale_price; a new price left at 0 keeps the item's price.
+                        db.Execute("update t_bd_item_info set price=coalesce((select d.new_price from t_pc_price_flow_detail d where d.sheet_no=@0 and d.item_no=t_bd_item_info.item_no and d.new_price<>0), price),"
+                            + " sale_price=coalesce((select d.new_price1 from t_pc_price_flow_detail d where d.sheet_no=@0 and d.item_no=t_bd_item_info.item_no and d.new_price1<>0), sale_price)"
                             + " where item_no in (select item_no from t_pc_price_flow_detail where sheet_no=@0)", sheetNo);
                         response.Data.master = db.Fetch<t_pc_price_flow_master>(SelectMaster, sheetNo);
                         db.CompleteTransaction();

@@ -11,7 +11,8 @@ namespace Server.BLL
     {
         public static void talrorex5_deleteTempSaleFlow(Database db, string branchNo, string flowNo)
         {
-            db.Execute("delete from t_ipad_temp_saleflow where branch_no=@0 and flow_no=@1", branchNo, flowNo);
+            // Lines staged without a branch are the flow's too.
+            db.Execute("delete from t_ipad_temp_saleflow where coalesce(branch_no,'') in (@0,'') and flow_no=@1", branchNo, flowNo);
         }
 
         public static void talrorex5_insertTempSaleFlow(Database db, List<t_rm_saleflow> items)

@@ -40,17 +40,17 @@ select 'Y' as result, '盘点批次[' || @p1 || ']保存成功' as message;
 
 -- procedure: pr_ipad_pos_sheet_selectpdsheet
 -- @p1 sheet number or '%', @p2 sheet type, @p3 page size, @p4 page index, @p5 approve flag
--- (0: open ones, 1: all, 2: approved ones), @p6 branch
+-- ('N': open ones, 'Y': approved ones, null or 1: all), @p6 branch
 select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on b.branch_no = m.branch_no
 where m.sheet_no like @p1 and m.sheet_no like @p2 || '%' and m.branch_no like @p6 || '%'
-  and (cast(@p5 as text) = '1' or (cast(@p5 as text) = '0' and m.approve_flag <> '1') or (cast(@p5 as text) = '2' and m.approve_flag = '1'))
+  and (coalesce(cast(@p5 as text), '1') in ('', '1') or (@p5 = 'N' and m.approve_flag <> '1') or (@p5 = 'Y' and m.approve_flag = '1'))
 order by m.sheet_no desc limit @p3 offset (@p4 - 1) * @p3;
 
 -- procedure: pr_ipad_pos_sheet_selectpdsheet_report
 -- as pr_ipad_pos_sheet_selectpdsheet, @p7 the batch's range (oper_range)
 select m.*, b.branch_name from t_im_check_init m left join t_bd_branch_info b on b.branch_no = m.branch_no
 where m.sheet_no like @p1 and m.sheet_no like @p2 || '%' and m.branch_no like @p6 || '%' and m.oper_range = @p7
-  and (cast(@p5 as text) = '1' or (cast(@p5 as text) = '0' and m.approve_flag <> '1') or (cast(@p5 as text) = '2' and m.approve_flag = '1'))
+  and (coalesce(cast(@p5 as text), '1') in ('', '1') or (@p5 = 'N' and m.approve_flag <> '1') or (@p5 = 'Y' and m.approve_flag = '1'))
 order by m.sheet_no desc limit @p3 offset (@p4 - 1) * @p3;
 
 -- procedure: pr_ipad_pos_sheet_selectcrsheet
@@ -151,6 +151,12 @@ select cast(p.flow_id as integer) as flow_id, p.flow_no, p.pay_way, i.pay_name, 
 from t_rm_payflow p left join t_bd_payment_info i on i.pay_way = p.pay_way
 where p.branch_no = @p1 and p.flow_no = @p2 order by cast(p.flow_id as integer);
 
+-- procedure: pr_ipad_pos_querysaleflow
+-- @p1 branch, @p2 flow number: the bill's sale lines
+select s.item_no, i.item_name, s.sale_qnty, s.sale_price, s.source_price, s.sell_way
+from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no
+where s.branch_no = @p1 and s.flow_no = @p2 order by cast(s.flow_id as integer);
+
 -- procedure: pr_ipad_pos_sheet_selectsheet
 -- @p1 sheet type, @p2 sheet number (part), @p3 approve flag or '%', @p4 operator, @p5 from date,
 -- @p6 to date, @p7 page size, @p8 page index, @p9 branch (the sheet's or the receiving one)
@@ -210,7 +216,10 @@ where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1,
 order by s.oper_date, s.flow_no, cast(s.flow_id as integer);
 
 -- procedure: pr_ipad_pos_rpt_itemsaleflow_total
-select sum(s.sale_qnty) as sale_qnty, sum(s.sale_money) as sale_money, sum(s.source_price * s.sale_qnty) as source_money
+-- Returns (sell_way B) count against the totals, as in the day report.
+select sum(case when s.sell_way = 'B' then -s.sale_qnty else s.sale_qnty end) as sale_qnty,
+       sum(case when s.sell_way = 'B' then -s.sale_money else s.sale_money end) as sale_money,
+       sum(case when s.sell_way = 'B' then -1 else 1 end * s.source_price * s.sale_qnty) as source_money
 from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no
 where s.branch_no like coalesce(@branchNo, '') || '%' and substr(s.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
   and (coalesce(@cashier, '') = '' or s.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or s.sale_man = @saleMan)
@@ -230,7 +239,9 @@ where p.branch_no like coalesce(@branchNo, '') || '%' and substr(p.oper_date, 1,
 order by p.oper_date, p.flow_no, cast(p.flow_id as integer);
 
 -- procedure: pr_ipad_pos_rpt_salepayflow_total
-select sum(p.sale_amount) as sale_money, sum(p.pay_amount) as pay_amount, sum(p.pay_amount * coalesce(p.coin_rate, 1)) as rmbAmt
+select sum(case when p.sell_way = 'B' then -p.sale_amount else p.sale_amount end) as sale_money,
+       sum(case when p.sell_way = 'B' then -p.pay_amount else p.pay_amount end) as pay_amount,
+       sum(case when p.sell_way = 'B' then -1 else 1 end * p.pay_amount * coalesce(p.coin_rate, 1)) as rmbAmt
 from t_rm_payflow p
 where p.branch_no like coalesce(@branchNo, '') || '%' and substr(p.oper_date, 1, 10) between substr(@dtStart, 1, 10) and substr(@dtEnd, 1, 10)
   and (coalesce(@cashier, '') = '' or p.oper_id = @cashier) and (coalesce(@saleMan, '') = '' or p.sale_man = @saleMan)
@@ -300,7 +311,8 @@ order by i.item_no limit @PageSize offset (@PageIndex - 1) * @PageSize;
 
 -- procedure: pr_ipad_pos_query_SaleQuery
 -- Sales per branch and item from @date_begin to @date_end, optionally of one @branch_no
-select s.branch_no, s.item_no, i.item_name, i.item_size, i.unit_no, sum(s.sale_qnty) as sale_qty, sum(s.sale_money) as sale_amt,
+select s.branch_no, s.item_no, i.item_name, i.item_size, i.unit_no, sum(case when s.sell_way = 'B' then -s.sale_qnty else s.sale_qnty end) as sale_qty,
+       sum(case when s.sell_way = 'B' then -s.sale_money else s.sale_money end) as sale_amt,
        i.main_supcust as supcust_no, substr(min(s.oper_date), 1, 10) as oper_date
 from t_rm_saleflow s left join t_bd_item_info i on i.item_no = s.item_no
 where (coalesce(@branch_no, '') = '' or s.branch_no = @branch_no)
