@@ -122,6 +122,13 @@ namespace Server.Tests
             string sheet = SavePresale();
             var list = L(D(server.Call("PmSheet", "SelectPmSheet", "PmSheetSelRequest", new { TransNo = "YS", Index = 1, Size = 10 }, "Y" + id)["Data"])["master"]);
             Assert.Equal(new[] { sheet }, list.Select(m => D(m)["sheet_no"]));
+
+            // The source, destination and granted-branch filters reach the procedure.
+            server.Sql("insert into t_pm_sheet_master(sheet_no, trans_no, branch_no, d_branch_no, oper_date) values(@0, 'YS', 'D' || @1, @1, getdate())", "YSX" + id, "Y" + id);
+            Func<object, object[]> sheets = filter => L(D(server.Call("PmSheet", "SelectPmSheet", "PmSheetSelRequest", filter, "Y" + id)["Data"])["master"]).Select(m => D(m)["sheet_no"]).ToArray();
+            Assert.Equal(new[] { "YSX" + id }, sheets(new { TransNo = "YS", Index = 1, Size = 10, branch_no = "DY" + id }));
+            Assert.Empty(sheets(new { TransNo = "YS", Index = 1, Size = 10, d_branch_no = "DY" + id }));
+            Assert.Equal(new[] { "YSX" + id }, sheets(new { TransNo = "YS", Index = 1, Size = 10, DataGrantBranch = "0001,DY" + id }));
         }
 
         [Fact]

@@ -104,7 +104,11 @@ namespace Server.Tests
             Assert.Equal(ServerFixture.DbPassword, AppContext.DESDecrypt(AppContext.GetConfigValue("DbPass", "")));
 
             pwd.Text = ServerFixture.DbPassword;
+            // The saved name was another database's, so the branch chosen for it is cleared.
+            AppContext.SaveConfigValue("DbName", "other");
+            AppContext.SaveConfigValue("Branchno", "0001");
             messages = Ui.Run(() => Ui.Invoke(frm, "btnOK_Click", null, EventArgs.Empty));
+            Assert.Equal("", AppContext.GetConfigValue("Branchno", "none"));
             Assert.Equal(new[] { "保存成功,重启服务生效！" }, messages);
             Assert.Contains("Data Source=127.0.0.1," + server.DbPort + ";", AppContext.GetConnectString());
             Assert.Equal(DialogResult.Yes, frm.DialogResult);
@@ -129,6 +133,17 @@ namespace Server.Tests
                 });
                 Assert.Equal(new[] { "当前端口[" + taken + "]被占用，请重设！" }, messages);
                 Assert.Equal(free.ToString(), AppContext.GetConfigValue("ListenPort", ""));
+
+                // A typed port above the highest TCP port is brought down to it.
+                FrmResetPort high = new FrmResetPort(current);
+                NumericUpDown highNud = Ui.Field<NumericUpDown>(high, "nudPort");
+                Ui.Run(() =>
+                {
+                    highNud.Text = "70000";
+                    Ui.Invoke(highNud, "ValidateEditText");
+                    Ui.Invoke(high, "btnOK_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal("65535", AppContext.GetConfigValue("ListenPort", ""));
             }
             finally
             {

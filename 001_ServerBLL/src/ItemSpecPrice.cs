@@ -215,7 +215,7 @@ namespace Server.BLL
                                         info.LimitedQnty = qntyPrice.triggerQty;
                                         info.SaleQnty = request.Data.Items[k].SaleQnty; ;//返回的数量为正常的数量
                                         info.IsAddNew = false;
-                                        info.SpecFlag = specType;
+                                        info.SpecFlag = qntyPrice.SpecFlag;
                                         info.SalePrice = price;
                                         info.DiscountRate = qntyPrice.decRate; ;
                                         info.VipFlag = qntyPrice.VipFlag;
@@ -235,7 +235,7 @@ namespace Server.BLL
                                         // The discount given is quantity times the unit reduction.
                                         // For example, 2 at 5.00 sold at 4.50 gives 1.00.
                                         protionInfo.send_money = request.Data.Items[k].SaleQnty * (request.Data.Items[k].SourcePrice - price);
-                                        protionInfo.special_type = specType;
+                                        protionInfo.special_type = qntyPrice.SpecFlag;
                                         protionInfo.vip_flag = qntyPrice.VipFlag;
                                         protions.Add(protionInfo);
                                         itemList.Add(info);
@@ -465,7 +465,7 @@ namespace Server.BLL
                                         info.LimitedQnty = qntyPrice.triggerQty;
                                         info.SaleQnty = request.Data.Items[k].SaleQnty; ;//返回的数量为正常的数量
                                         info.IsAddNew = false;
-                                        info.SpecFlag = specType;
+                                        info.SpecFlag = qntyPrice.SpecFlag;
                                         info.SalePrice = price;
                                         info.DiscountRate = qntyPrice.decRate; ;
                                         info.VipFlag = qntyPrice.VipFlag;
@@ -485,7 +485,7 @@ namespace Server.BLL
                                         // The discount given is quantity times the unit reduction.
                                         // For example, 2 at 5.00 sold at 4.50 gives 1.00.
                                         protionInfo.send_money = request.Data.Items[k].SaleQnty * (request.Data.Items[k].SourcePrice - price);
-                                        protionInfo.special_type = specType;
+                                        protionInfo.special_type = qntyPrice.SpecFlag;
                                         protionInfo.vip_flag = qntyPrice.VipFlag;
                                         protions.Add(protionInfo);
                                         itemList.Add(info);

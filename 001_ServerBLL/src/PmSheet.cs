@@ -67,13 +67,13 @@ namespace Server.BLL
                     }
                     //查询批拨单列表
                     db.EnableAutoSelect = false;
-                    // The arguments must stay in this exact order to line up with @0 to @8. Size
-                    // comes before Index, and the request's BranchNo goes last. branch_no,
-                    // d_branch_no and DataGrantBranch are copied into queryparams but never sent.
-                    json.Data.master = db.Fetch<items_talrorex.t_pm_sheet_master>("exec pr_ipad_pos_sheet_selectsheet @0,@1,@2,@3,@4,@5,@6,@7,@8"
+                    // The arguments must stay in this exact order to line up with @0 to @11. Size
+                    // comes before Index, and the request's BranchNo is followed by the branch_no,
+                    // d_branch_no and DataGrantBranch filters.
+                    json.Data.master = db.Fetch<items_talrorex.t_pm_sheet_master>("exec pr_ipad_pos_sheet_selectsheet @0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11"
                 , queryparams.TransNo, queryparams.sheet_no, queryparams.ApproveFlag, queryparams.oper_id, queryparams.beginDate
                 , queryparams.endDate, queryparams.Size, queryparams.Index
-                , bh);
+                , bh, queryparams.branch_no, queryparams.d_branch_no, queryparams.DataGrantBranch);
 
                     json.Code = Codes.SUCCESS;
                 }
@@ -259,13 +259,13 @@ namespace Server.BLL
             // The currency signs are stripped so that a value like "￥12" can parse. Group
             // separators and other symbols are left in place.
             obj = obj.ToString().Replace("￥", "").Replace("$", "");
-            // int.TryParse rejects a decimal point, so text with one is parsed as a float and then
-            // turned back to text. For example "3.7" parses, but its text "3.7" still fails
-            // int.TryParse, so the result is defInt. float.Parse throws on text such as "1.2.3"
-            // instead of falling back to the default.
+            // int.TryParse rejects a decimal point, so text with one is parsed as a float and cut
+            // to its whole part: "3.7" gives 3. Text such as "1.2.3" fails both parses and gives
+            // defInt.
             if (obj.ToString().Contains("."))
             {
-                obj = float.Parse(obj.ToString());
+                float f;
+                obj = float.TryParse(obj.ToString(), out f) ? (int)f : obj;
             }
             if (int.TryParse(obj.ToString(), out res)) { return res; } else { return defInt; }
         }

@@ -88,7 +88,7 @@ namespace Server.Service
                 int i = 0;
                 foreach (var endpoint in mHost.Description.Endpoints)
                 {
-                    GLog.WriteLog("Endpoint {0}" + (++i));
+                    GLog.WriteLog(String.Format("Endpoint {0}", ++i));
                     GLog.WriteLog(String.Format("\tAddress: {0}\n\tBinding: {1}\n\tContract: {2}",
                         endpoint.Address, endpoint.Binding, endpoint.Contract.Name));
                 }

@@ -135,6 +135,7 @@ namespace Server
                     // Created only to read the system's default printer name, which is stored as
                     // CurrentPrinter.
                     PrintDocument document = new PrintDocument();
+                    string str = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
                     Server.Common.AppContext.SaveConfigValue("ProductName", this.curProductName);
                     Server.Common.AppContext.SaveConfigValue("DbServer", this.tBxServer.Text.Trim());
                     Server.Common.AppContext.SaveConfigValue("DbServerPort", this.txtServerPort.Value.ToString().Trim());
@@ -144,7 +145,6 @@ namespace Server
                     // calls must stay paired.
                     Server.Common.AppContext.SaveConfigValue("DbPass", Server.Common.AppContext.DESEncrypt(this.tBxPwd.Text.Trim()));
                     Server.Common.AppContext.SaveConfigValue("CurrentPrinter", document.PrinterSettings.PrinterName);
-                    string str = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
                     if (str.Trim() != this.tBxDB.Text.Trim())
                     {
                         Server.Common.AppContext.SaveConfigValue("Branchno", "");

@@ -120,7 +120,7 @@ namespace Server
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
             this.nudPort.Location = new Point(0x5d, 0x18);
-            this.nudPort.Maximum = new decimal(new int[] { 0x186a0, 0, 0, 0 });
+            this.nudPort.Maximum = new decimal(new int[] { 0xffff, 0, 0, 0 });
             this.nudPort.Minimum = new decimal(new int[] { 0x1388, 0, 0, 0 });
             this.nudPort.Name = "nudPort";
             this.nudPort.Size = new Size(120, 0x17);

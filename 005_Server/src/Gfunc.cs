@@ -173,6 +173,7 @@ namespace Server
             catch (Exception er)
             {
                 MessageBox.Show("保存参数[" + varId.Trim() + "]值失败！\r\n\r\n" + er.Message, AppContext.AppTitle);
+                throw;
             }
         }
         
@@ -250,9 +251,9 @@ namespace Server
             byte[] _text = new byte[length];
             byte[] _bytes = Encoding.Default.GetBytes(source);
             Array.Copy(_bytes, _text, length);
-            // A last byte above 127 may be half of a double-byte character, so it is set to 0 and
-            // the result then ends in a NUL character.
-            if (_text[length - 1] > 127)
+            // A last byte above 127 that leaves the cut short of a whole character is half of a
+            // double-byte character, so it is set to 0 and the result then ends in a NUL character.
+            if (_text[length - 1] > 127 && !source.StartsWith(Encoding.Default.GetString(_text), StringComparison.Ordinal))
             {
                 //如果不能完整截取汉字,设置未知
                 _text[length - 1] = (byte)0;

@@ -159,7 +159,8 @@ where s.branch_no = @p1 and s.flow_no = @p2 order by cast(s.flow_id as integer);
 
 -- procedure: pr_ipad_pos_sheet_selectsheet
 -- @p1 sheet type, @p2 sheet number (part), @p3 approve flag or '%', @p4 operator, @p5 from date,
--- @p6 to date, @p7 page size, @p8 page index, @p9 branch (the sheet's or the receiving one)
+-- @p6 to date, @p7 page size, @p8 page index, @p9 branch (the sheet's or the receiving one),
+-- @p10 source branch, @p11 receiving branch, @p12 granted branches, comma-separated (each may be empty)
 select m.*, b.branch_name, d.branch_name as d_branch_name, o.oper_name from t_pm_sheet_master m
 left join t_bd_branch_info b on b.branch_no = m.branch_no left join t_bd_branch_info d on d.branch_no = m.d_branch_no
 left join t_sys_operator o on o.oper_id = m.oper_id
@@ -167,6 +168,8 @@ where m.trans_no like coalesce(@p1, '') || '%' and m.sheet_no like '%' || coales
   and (coalesce(@p4, '') = '' or m.oper_id = @p4)
   and (coalesce(@p5, '') = '' or m.oper_date >= @p5) and (coalesce(@p6, '') = '' or substr(m.oper_date, 1, 10) <= @p6)
   and (m.branch_no = @p9 or m.d_branch_no = @p9)
+  and (coalesce(@p10, '') = '' or m.branch_no = @p10) and (coalesce(@p11, '') = '' or m.d_branch_no = @p11)
+  and (coalesce(@p12, '') = '' or ',' || @p12 || ',' like '%,' || m.branch_no || ',%' or ',' || @p12 || ',' like '%,' || m.d_branch_no || ',%')
 order by m.sheet_no desc limit @p7 offset (@p8 - 1) * @p7;
 
 -- procedure: pr_ipad_pos_sheet_selectmaster

@@ -2,15 +2,16 @@
  * SQL Server implementation of IDBHelper over ADO.NET. Each query, non-query, reader and scalar
  * method has a connection overload and a transaction overload, and every one builds a new
  * SqlCommand through PrepareCommand. PrepareCommand opens the connection if needed, rewrites ? and
- * : placeholders to @, attaches the transaction and adds the parameters, turning null values into
- * DBNull. After execution the parameters are cleared from the command so the same DbParameter
- * objects can go to another call. Several connection overloads rewrap a SqlException as a plain
- * Exception that carries only its message.
+ * : placeholders outside quoted literals to @, attaches the transaction and adds the parameters,
+ * turning null values into DBNull. After execution the parameters are cleared from the command so
+ * the same DbParameter objects can go to another call. Several connection overloads rewrap a
+ * SqlException as a plain Exception that carries only its message.
  */
 using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace Server.DAL
 {
@@ -299,11 +300,12 @@ namespace Server.DAL
                                     CommandType cmdType, string cmdText,DbParameter[] cmdParms)
         {
             // The placeholder rewrite runs only when parameters are passed and replaces every ?
-            // and : anywhere in the text, so "WHERE id=?id" becomes "WHERE id=@id".
+            // and : outside quoted literals, so "WHERE id=?id" becomes "WHERE id=@id" while
+            // '12:30' stays as it is.
             if (cmdParms != null && cmdParms.Length > 0)
             {
                 //问号自动加上 @ 符号
-                cmdText = cmdText.Replace("?", "@").Replace(":", "@");
+                cmdText = Regex.Replace(cmdText, "'[^']*'|[?:]", m => m.Length > 1 ? m.Value : "@");
             }
 
             // Any state other than Open triggers Open, so callers may pass a closed connection; it
