@@ -21,7 +21,7 @@ namespace Server.BLL
                 json.WriteObject(stream, obj);
                 stream.Flush();
                 string jsonString = Encoding.UTF8.GetString(stream.ToArray(), 0, (int)stream.Length);
-                MatchEvaluator evaluator = new MatchEvaluator(this.GetDatetimeString2);
+                MatchEvaluator evaluator = new MatchEvaluator(this.GetDatetimeString);
                 // Matches the serializer's escaped form \/Date(ms)\/ with digits only, so negative
                 // values and ones with a time-zone offset are left unchanged.
                 string regex = @"\\/Date\(\d+\)\\/";
@@ -30,7 +30,7 @@ namespace Server.BLL
                 return jsonString;
             }
         }
-        private string GetDatetimeString2(Match m)
+        private string GetDatetimeString(Match m)
         {
             string result = "";
             try

@@ -122,13 +122,13 @@ namespace Server.BLL
             // each input line; the given db must be open.
             List<t_im_sheet_detail> dl = new List<t_im_sheet_detail>();
             t_im_sheet_detail d;
-            decimal _v;
+            decimal price;
             foreach (t_im_sheet_detail detail_item in detail)
             {
                 // Single throws if the function returns no row, which ends the loop with that
                 // exception.
-                _v = db.Single<decimal>("select dbo.fn_get_scheme_price(@0,@1,@2,@3)", detail_item.item_no, tobranch_no, frombranch_no, loginbranch_no);
-                d = new t_im_sheet_detail() { item_no = detail_item.item_no, valid_price = _v };
+                price = db.Single<decimal>("select dbo.fn_get_scheme_price(@0,@1,@2,@3)", detail_item.item_no, tobranch_no, frombranch_no, loginbranch_no);
+                d = new t_im_sheet_detail() { item_no = detail_item.item_no, valid_price = price };
                 dl.Add(d);
             }
             return dl;

@@ -19,7 +19,7 @@ namespace Server.BLL
             // without touching the database.
             if (AppContext.CurrentProductVer == enumProductVersion.TALROREX5)
             {
-                return talrorex5_ItemPrice(request as Request<ItemPriceQueryRequest>);
+                return talrorex5_ItemPrice(request);
             }
             else
             {
@@ -98,7 +98,7 @@ namespace Server.BLL
         {
             if (AppContext.CurrentProductVer == enumProductVersion.TALROREX5)
             {
-                return talrorex5_DiscountBill(request as Request<DiscountBillRequest>);
+                return talrorex5_DiscountBill(request);
             }
             else
             {

@@ -117,7 +117,6 @@ namespace Server.BLL
         {
             Response<PdSheetSelResponse> response = new Response<PdSheetSelResponse>();
             response.Data = new PdSheetSelResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())
@@ -177,7 +176,6 @@ namespace Server.BLL
         {
             Response<CrSheetSelResponse> response = new Response<CrSheetSelResponse>();
             response.Data = new CrSheetSelResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())
@@ -268,7 +266,6 @@ namespace Server.BLL
         {
             Response<CrSheetSaveResponse> response = new Response<CrSheetSaveResponse>();
             response.Data = new CrSheetSaveResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())
@@ -368,7 +365,6 @@ namespace Server.BLL
         {
             Response<CrSheetDelResponse> response = new Response<CrSheetDelResponse>();
             response.Data = new CrSheetDelResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())
@@ -434,8 +430,6 @@ namespace Server.BLL
             Response<PdSheetSaveResponseSingle> response = new Response<PdSheetSaveResponseSingle>();
 
             response.Data = new PdSheetSaveResponseSingle();
-
-            bool isDebug = AppContext.IsDebug;
 
             try
             {
@@ -525,7 +519,6 @@ namespace Server.BLL
 
             response.Data = new PdSheetApproveResponse();
 
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())
@@ -635,9 +628,7 @@ namespace Server.BLL
             catch (Exception ex)
             {
                 response.Code = Codes.FAILED;
-                // The log tag reads SelectCrSheetSingle although this is the summary query, so log
-                // searches for this method need that tag.
-                GLog.WriteLog("SelectCrSheetSingle #1:" + ex.ToString());
+                GLog.WriteLog("SelectPdSheetSingle #1:" + ex.ToString());
                 response.Message = ex.Message;
             }
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())

@@ -41,7 +41,6 @@ namespace Server.BLL
         {
             Response<PmSheetSelResponse> json = new Response<PmSheetSelResponse>();
             json.Data = new PmSheetSelResponse();
-            bool isDebug = Common.AppContext.IsDebug;
             try
             {
                 using (Database db = Common.AppContext.GetConnect())
@@ -58,7 +57,6 @@ namespace Server.BLL
                     queryparams.DataGrantBranch = request.Data.DataGrantBranch;
                     queryparams.Index = request.Data.Index;
                     queryparams.Size = request.Data.Size;
-                    string bh = request.BranchNo;
                     // An empty or null approve flag becomes "%", so the procedure gets a match-any
                     // pattern instead of no value.
                     if (String.IsNullOrEmpty(queryparams.ApproveFlag))
@@ -73,7 +71,7 @@ namespace Server.BLL
                     json.Data.master = db.Fetch<items_talrorex.t_pm_sheet_master>("exec pr_ipad_pos_sheet_selectsheet @0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11"
                 , queryparams.TransNo, queryparams.sheet_no, queryparams.ApproveFlag, queryparams.oper_id, queryparams.beginDate
                 , queryparams.endDate, queryparams.Size, queryparams.Index
-                , bh, queryparams.branch_no, queryparams.d_branch_no, queryparams.DataGrantBranch);
+                , request.BranchNo, queryparams.branch_no, queryparams.d_branch_no, queryparams.DataGrantBranch);
 
                     json.Code = Codes.SUCCESS;
                 }
@@ -135,7 +133,7 @@ namespace Server.BLL
             {
                 json.Code = Codes.FAILED;
                 GLog.WriteLog("SelectPmSheetSingle #1:" + ex.ToString());
-                json.Message = ex.Message.ToString();
+                json.Message = ex.Message;
             }
             //用工具执行转换
             DataContractJsonSerializer js = new DataContractJsonSerializer(json.GetType());
@@ -152,7 +150,6 @@ namespace Server.BLL
         {
             Model.Response<PmSheetApproveResponse> json = new Model.Response<PmSheetApproveResponse>();
             json.Data = new PmSheetApproveResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = Common.AppContext.GetConnect())
@@ -222,13 +219,13 @@ namespace Server.BLL
             {
                 throw new Exception("异常标识GUID不能为空!");
             }
-            StringBuilder sbildsql = new StringBuilder();
-            sbildsql.Append("insert into t_ipad_pos_sheet(iPadUid,sheet_no) ");
-            sbildsql.Append(" values(@0,@1)");
+            StringBuilder strSql = new StringBuilder();
+            strSql.Append("insert into t_ipad_pos_sheet(iPadUid,sheet_no) ");
+            strSql.Append(" values(@0,@1)");
 
-            // Both statements run on the connection the caller passes in, so they take part in
+            // The statement runs on the connection the caller passes in, so it takes part in
             // whatever transaction the caller has open.
-            db.Execute(sbildsql.ToString(), iPadUid, sheet_no);
+            db.Execute(strSql.ToString(), iPadUid, sheet_no);
         }
 
         #region
@@ -287,7 +284,6 @@ namespace Server.BLL
         {
             Response<PmSheetDelResponse> json = new Response<PmSheetDelResponse>();
             json.Data = new PmSheetDelResponse();
-            bool isDebug = AppContext.IsDebug;
             try
             {
                 using (Database db = AppContext.GetConnect())

@@ -50,24 +50,24 @@ namespace Server.BLL
                     foreach (t_rm_order_saleflow item in request.Data.saleflowDH)
                     {
                         item.oper_date = operDate;
-                        var slafSql = new StringBuilder();
-                        slafSql.Append("insert into t_rm_order_saleflow(sell_way,oper_id,sale_man,oper_date,spec_flag,pref_amt,flow_id,in_price,flow_no,branch_no,item_no,source_price,sale_price,sale_qnty,sale_money,cust_no,cust_name,cust_addr,cust_tel,order_amt,out_date,memo,other1,g_branch_no) ");
-                        slafSql.Append(" values(@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17,@18,@19,@20,@21,@22,@23)");
+                        var saleflowSql = new StringBuilder();
+                        saleflowSql.Append("insert into t_rm_order_saleflow(sell_way,oper_id,sale_man,oper_date,spec_flag,pref_amt,flow_id,in_price,flow_no,branch_no,item_no,source_price,sale_price,sale_qnty,sale_money,cust_no,cust_name,cust_addr,cust_tel,order_amt,out_date,memo,other1,g_branch_no) ");
+                        saleflowSql.Append(" values(@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17,@18,@19,@20,@21,@22,@23)");
                         // The parameter order from GetInsertOrderSaleFlow must match the column
                         // list above position by position, @0 to @23. Adding or moving a column
                         // means changing both places.
-                        db.Execute(slafSql.ToString(), GetInsertOrderSaleFlow(item));
+                        db.Execute(saleflowSql.ToString(), GetInsertOrderSaleFlow(item));
                     }
                     foreach (t_rm_payflow item in request.Data.payflowDH)
                     {
                         item.oper_date = operDate;
-                        var payfSql = new StringBuilder();
-                        payfSql.Append("insert into t_rm_payflow(flow_no,flow_id,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,vip_no,coin_no,coin_rate, pay_amount,oper_date,oper_id,sale_man,cashier_no,memo,voucher_no) ");
-                        payfSql.Append(" values (@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17)");
+                        var payflowSql = new StringBuilder();
+                        payflowSql.Append("insert into t_rm_payflow(flow_no,flow_id,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,vip_no,coin_no,coin_rate, pay_amount,oper_date,oper_id,sale_man,cashier_no,memo,voucher_no) ");
+                        payflowSql.Append(" values (@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17)");
                         // Placeholders run from @0 to @17 and are bound in array order. Only the
                         // first 18 entries from GetPayflowSqlSerPara are referenced by this
                         // statement.
-                        db.Execute(payfSql.ToString(), GetPayflowSqlSerPara(item));
+                        db.Execute(payflowSql.ToString(), GetPayflowSqlSerPara(item));
                     }
                     db.CompleteTransaction();
                 }
@@ -175,12 +175,12 @@ namespace Server.BLL
                     db.EnableAutoSelect = false;
                     db.BeginTransaction();                   
                   
-                    var payfSql = new StringBuilder();
-                    payfSql.Append("insert into t_rm_payflow(flow_no,flow_id,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,vip_no,coin_no,coin_rate, pay_amount,oper_date,oper_id,sale_man,cashier_no,memo,voucher_no) ");
-                    payfSql.Append(" values (@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17)");
+                    var payflowSql = new StringBuilder();
+                    payflowSql.Append("insert into t_rm_payflow(flow_no,flow_id,sale_amount,branch_no,pay_way,sell_way,card_no,card_id,vip_no,coin_no,coin_rate, pay_amount,oper_date,oper_id,sale_man,cashier_no,memo,voucher_no) ");
+                    payflowSql.Append(" values (@0,@1,@2,@3,@4,@5,@6,@7,@8,@9,@10,@11,@12,@13,@14,@15,@16,@17)");
                     // Only the first payflow entry is used. An empty list throws here, before
                     // anything is written, and the call returns FAILED.
-                    db.Execute(payfSql.ToString(), GetRetAmtSqlSerPara(request.Data.payflowDH[0]));
+                    db.Execute(payflowSql.ToString(), GetRetAmtSqlSerPara(request.Data.payflowDH[0]));
 
                     string sql = "update t_rm_order_saleflow set other1 ='2',other2=@0 where flow_no=@1 ";
                     // Setting other1 to '2' is the mark that records the deposit refund on the

@@ -113,7 +113,7 @@ namespace Server.BLL
 
                         //单号
                         bool softAddOrDel = false; //商品寄存:false 或 商品取货:true - 库存软件设置 
-                        string sotfSheetNo = string.Empty; //设置默认值
+                        string softSheetNo = string.Empty; //设置默认值
                         softAddOrDel = request.Data.item_oo;
                         // One timestamp is taken once and used for both oper_date and work_date in
                         // the ledger header. It is also returned to the client, so all of them
@@ -122,13 +122,13 @@ namespace Server.BLL
                         //存在寄存库存软件开关灯
                         if (softAddOrDel)
                         {
-                            sotfSheetNo = GetSheetNo("OO", "t_im_sheet_master", request.BranchNo, db); //台帐单号
+                            softSheetNo = GetSheetNo("OO", "t_im_sheet_master", request.BranchNo, db); //台帐单号
                             ///库存软件 台帐单头表
                             string sql_im_sheet_master = GetIMSheetMasterSql();
                             // The header is inserted before any detail row, and its approve_flag
                             // is written as '0'. It is flipped to '1' only after every line has
                             // been processed.
-                            db.Execute(sql_im_sheet_master, GetIMSheetMasterParamete(request.Data.saleflowJC, sotfSheetNo, serVerDate, request.BranchNo));
+                            db.Execute(sql_im_sheet_master, GetIMSheetMasterParamete(request.Data.saleflowJC, softSheetNo, serVerDate, request.BranchNo));
                         }
 
                         //循环处理  
@@ -137,7 +137,7 @@ namespace Server.BLL
                             //库存软件 台帐单明细表  
                             if (jcModel.item_oo && jcModel.item_flag != "1")
                             {
-                                db.Execute(GetIMSheetDetailSql(), GetIMSheetDetailtParamete(jcModel, sotfSheetNo));
+                                db.Execute(GetIMSheetDetailSql(), GetIMSheetDetailtParamete(jcModel, softSheetNo));
                             }
 
                             // The custody record and the sale line quantity change are always
@@ -158,7 +158,7 @@ namespace Server.BLL
                         {
                             //更新台账标志
                             string sql_update_sheet_master = "update t_im_sheet_master set approve_flag ='1' where sheet_no = @0";
-                            db.Execute(sql_update_sheet_master, sotfSheetNo);
+                            db.Execute(sql_update_sheet_master, softSheetNo);
                         }
                         //完成事务
                         db.CompleteTransaction();
@@ -274,7 +274,7 @@ namespace Server.BLL
                         string salesNo = request.Data.saleflowJC[0].flow_no;
                         bool softAddOrDel = false; //商品寄存:false 或 商品取货:true - 库存软件设置  
                         softAddOrDel = request.Data.item_oo;
-                        string sotfSheetNo = string.Empty; //设置默认值
+                        string softSheetNo = string.Empty; //设置默认值
                         string sql_im_sheet_master = string.Empty;
                         DateTime serVerDate = DateTime.Now; //保证寄存表与明细表的日期时间相同  
 
@@ -282,10 +282,10 @@ namespace Server.BLL
                         // then approval. Only the success message differs.
                         if (softAddOrDel)
                         {
-                            sotfSheetNo = GetSheetNo("OO", "t_im_sheet_master", request.BranchNo, db);
+                            softSheetNo = GetSheetNo("OO", "t_im_sheet_master", request.BranchNo, db);
                             ///库存软件 台帐单头表
                             sql_im_sheet_master = GetIMSheetMasterSql();
-                            db.Execute(sql_im_sheet_master, GetIMSheetMasterParamete(request.Data.saleflowJC, sotfSheetNo, serVerDate, request.BranchNo));
+                            db.Execute(sql_im_sheet_master, GetIMSheetMasterParamete(request.Data.saleflowJC, softSheetNo, serVerDate, request.BranchNo));
                         }
 
                         //循环处理  
@@ -294,7 +294,7 @@ namespace Server.BLL
                             //库存软件 台帐单明细表  
                             if (jcModel.item_oo && jcModel.item_flag != "1")
                             {
-                                db.Execute(GetIMSheetDetailSql(), GetIMSheetDetailtParamete(jcModel, sotfSheetNo));
+                                db.Execute(GetIMSheetDetailSql(), GetIMSheetDetailtParamete(jcModel, softSheetNo));
                             }
 
 
@@ -311,7 +311,7 @@ namespace Server.BLL
                         {
                             //更新台账标志
                             string sql_update_sheet_master = "update t_im_sheet_master set approve_flag ='1' where sheet_no = @0";
-                            db.Execute(sql_update_sheet_master, sotfSheetNo);
+                            db.Execute(sql_update_sheet_master, softSheetNo);
                         }
                         //完成事务
                         db.CompleteTransaction();
@@ -379,7 +379,7 @@ namespace Server.BLL
                         //单子不存在新增
                         string insertSql = "insert into t_sys_sheetno_flow(sheet_id,branch_no,sheet_value,temp_value,last_time)";
                         insertSql += "values(@0,@1,'1','0',getdate())";
-                        db.Execute(insertSql.ToString(), sheetFlag, branchNo);
+                        db.Execute(insertSql, sheetFlag, branchNo);
                         // A number is sheetFlag + branchNo + yyMMdd + a 4-digit sequence. The
                         // first number for a new flag and branch pair is always sequence 0001, and
                         // the row is stored with sheet_value '1'.
@@ -391,13 +391,13 @@ namespace Server.BLL
                         string value = db.Query<string>(valueSql.ToString(), sheetFlag, branchNo).FirstOrDefault(); //flow No 无自增时使用
                         string updateSql = string.Empty;
 
-                        string lastTime = DateTime.Now.ToString("yyyy-MM-dd");//机器日期 
-                        string lastTime1 = db.Query<string>("SELECT convert(char(10),last_time,121) FROM t_sys_sheetno_flow  WHERE sheet_id =@0 and branch_no=@1", sheetFlag, branchNo).FirstOrDefault();//数据库日期                   
+                        string machineDate = DateTime.Now.ToString("yyyy-MM-dd");//机器日期 
+                        string storedDate = db.Query<string>("SELECT convert(char(10),last_time,121) FROM t_sys_sheetno_flow  WHERE sheet_id =@0 and branch_no=@1", sheetFlag, branchNo).FirstOrDefault();//数据库日期                   
 
                         // Both sides are compared as "yyyy-MM-dd" text: the machine date here and
                         // the database last_time cut to 10 characters. A date mismatch counts as a
                         // new day, including when the server and database clocks differ.
-                        if (lastTime == lastTime1)
+                        if (machineDate == storedDate)
                         {
                             // The stored value is the last sequence handed out. For example, a
                             // stored value of 7 yields 8, the number ends in "0008", and 8 is
@@ -447,15 +447,15 @@ namespace Server.BLL
                             if (db.Single<Boolean>(haveSql, result))
                             {
                                 //当天此部门的存在，取大的数
-                                string queryMaxSheeSql = "select max(" + billNoName + ") from " + table + " where " + billNoName + " like @0";
+                                string queryMaxSheetSql = "select max(" + billNoName + ") from " + table + " where " + billNoName + " like @0";
                                 // The max is taken over today's prefix. The text after the prefix
                                 // must parse as an integer, or int.Parse throws and the caller's
                                 // transaction aborts. For example, a max ending in "0012" gives
                                 // 13, so the number ends in "0013".
-                                string maxSheeNo = db.Single<string>(queryMaxSheeSql, sheetFlag + branchNo + DateTime.Now.ToString("yyMMdd") + "%").ToString().Trim();
+                                string maxSheetNo = db.Single<string>(queryMaxSheetSql, sheetFlag + branchNo + DateTime.Now.ToString("yyMMdd") + "%").Trim();
 
 
-                                int updateNext = int.Parse(maxSheeNo.Substring((sheetFlag + branchNo + DateTime.Now.ToString("yyMMdd")).Length)) + 1;
+                                int updateNext = int.Parse(maxSheetNo.Substring((sheetFlag + branchNo + DateTime.Now.ToString("yyMMdd")).Length)) + 1;
                                 result = sheetFlag + branchNo + DateTime.Now.ToString("yyMMdd") + updateNext.ToString().PadLeft(4, '0');
                                 updateSql = "Update t_sys_sheetno_flow set sheet_value = '" + updateNext + "',last_time=getdate() WHERE sheet_id =@0 and branch_no=@1";
                             }
