@@ -21,9 +21,9 @@ namespace Server.Service
     {
 
         private static readonly string GS_MODELDll = "Server.Model.dll";
-        private static readonly string GS_BLLSDll = "Server.Controllers.dll";
+        private static readonly string GS_CONTROLLERSDll = "Server.Controllers.dll";
         private static Assembly mAssemblyModel = null;
-        private static Assembly mAssemblyAssBLL = null;
+        private static Assembly mAssemblyControllers = null;
 
         [DllImport("zlibwapi.dll", EntryPoint = "compress")]
         public static extern int compress(ref byte dest, ref UInt32 destLen, ref byte source, UInt32 sourceLen);
@@ -33,7 +33,7 @@ namespace Server.Service
 
         public static void Init()
         {
-            if (mAssemblyAssBLL != null)
+            if (mAssemblyControllers != null)
                 return;
 
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -42,9 +42,9 @@ namespace Server.Service
                 {
                     mAssemblyModel = a;
                 }
-                else if (a.ManifestModule.Name.Equals(GS_BLLSDll, StringComparison.CurrentCultureIgnoreCase))
+                else if (a.ManifestModule.Name.Equals(GS_CONTROLLERSDll, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    mAssemblyAssBLL = a;
+                    mAssemblyControllers = a;
                 }
             }
         }
@@ -115,10 +115,10 @@ namespace Server.Service
             return stream;
         }
 
-        public Stream GetApk(string filename)
+        public Stream GetApk(string fileName)
         {
             
-            string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AppUpgrade\\" + filename;
+            string filePath = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + @"AppUpgrade\\" + fileName;
             if (IsInFolder(AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "AppUpgrade", filePath) && File.Exists(filePath))
             {
                 byte[] bytes = File.ReadAllBytes(filePath);
@@ -131,9 +131,8 @@ namespace Server.Service
             return new MemoryStream(new byte[0]);
         }
 
-        public Stream GetFile(string fileName, string str)
+        public Stream GetFile(string fileName, string md5)
         {
-            WebOperationContext _webOperationContext = WebOperationContext.Current;
             string filePath = AppDomain.CurrentDomain.BaseDirectory + "商品图片\\" + fileName + ".jpg";
             if (IsInFolder(AppDomain.CurrentDomain.BaseDirectory + "商品图片", filePath) && File.Exists(filePath))
             {
@@ -142,9 +141,9 @@ namespace Server.Service
                 {
                     using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
-                        if (MD5Helper.CreateMD5(fs).Equals(str, StringComparison.InvariantCultureIgnoreCase))
+                        if (MD5Helper.CreateMD5(fs).Equals(md5, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            _webOperationContext.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.NotModified;
+                            WebOperationContext.Current.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.NotModified;
                             return new MemoryStream(new byte[0]);
                         }
                     }
@@ -154,7 +153,7 @@ namespace Server.Service
 
                 }
 
-                _webOperationContext.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.OK;
+                WebOperationContext.Current.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.OK;
                 return new MemoryStream(File.ReadAllBytes(filePath));
 
             }
@@ -163,7 +162,7 @@ namespace Server.Service
             return new MemoryStream(new byte[0]);
         }
 
-        public Stream WebCall(Stream inputStream, string openid, string className, string actionName)
+        public Stream WebCall(Stream inputStream, string operid, string className, string actionName)
         {
             string parmname = null;
             string ip = string.Empty;
@@ -176,7 +175,7 @@ namespace Server.Service
 
             }
             WebOperationContext wctx = WebOperationContext.Current;
-            return WebWorkCall(inputStream, wctx, ip, openid, className, actionName, parmname);
+            return WebWorkCall(inputStream, wctx, ip, operid, className, actionName, parmname);
         }
 
 
@@ -208,7 +207,7 @@ namespace Server.Service
                 }
 
 
-                Type clsController = mAssemblyAssBLL.GetType("Server.Controllers." + className);
+                Type clsController = mAssemblyControllers.GetType("Server.Controllers." + className);
                 if (clsController == null)
                 {
                     throw new ApplicationException("请求处理的对象[Server.Controllers." + className + "]不存在");
@@ -217,7 +216,7 @@ namespace Server.Service
                 Type clsRequest = null;
                 Type baseType = mAssemblyModel.GetType("Server.Model.Request`1");
 
-                string BllRequestActionName = "DefaultRequest";
+                string requestClassName = "DefaultRequest";
                 /*
                  *BLL的请求参数统一使用该类  Request<T>,找不到特定数据类时使用DefaultRequest
                  */
@@ -226,23 +225,23 @@ namespace Server.Service
                     switch (actionName)
                     {
                         case "Request":
-                            BllRequestActionName = "GeneralQueryRequest";
+                            requestClassName = "GeneralQueryRequest";
                             break;
                         case "PrintSheet":
-                            BllRequestActionName = "PosPrintRequest";
+                            requestClassName = "PosPrintRequest";
                             break;
                         default:
-                            BllRequestActionName = className + actionName;
+                            requestClassName = className + actionName;
                             break;
                     }
                 }
                 ///采用参数传递请求参数
                 else
                 {
-                    BllRequestActionName = parmname;
+                    requestClassName = parmname;
                 }
 
-                Type cla = mAssemblyModel.GetType("Server.Model." + BllRequestActionName);
+                Type cla = mAssemblyModel.GetType("Server.Model." + requestClassName);
                 if (cla == null)
                 {
                     cla = mAssemblyModel.GetType("Server.Model.DefaultRequest");
@@ -252,9 +251,6 @@ namespace Server.Service
 
 
                 byte[] _bytes = inputStream.ReadBytes();
-
-                var _newbytes = new byte[_bytes.Length];
-                Array.Copy(_bytes, 0, _newbytes, 0, _newbytes.Length);
 
 
                 string content = Bytes2String(_bytes);
@@ -292,7 +288,7 @@ namespace Server.Service
                 {
                     WCFService.OnWriteLog("返回(" + remoteAddress + ")", result);
                 }
-                _bytes = GetResonseData(result);
+                _bytes = GetResponseData(result);
 
                 wctx.OutgoingResponse.ContentType = "application/octet-stream;charset=utf-8";
 
@@ -347,7 +343,7 @@ namespace Server.Service
             return Encoding.UTF8.GetString(bytes);
         }
 
-        private byte[] GetResonseData(string json)
+        private byte[] GetResponseData(string json)
         {
             return Encoding.UTF8.GetBytes(json);
         }

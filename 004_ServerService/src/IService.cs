@@ -32,8 +32,8 @@ namespace Server.Service
 
         // 获取文件
         [OperationContract]
-        [WebGet(UriTemplate = "/{fileName}/{str}")]
-        Stream GetFile(string fileName, string str);
+        [WebGet(UriTemplate = "/{fileName}/{md5}")]
+        Stream GetFile(string fileName, string md5);
 
 
         /// <summary>

@@ -39,10 +39,10 @@ namespace Server.Service
             string address = String.Empty;
 
             //监听地址
-            IPHostEntry IpEntry = Dns.GetHostEntry(Dns.GetHostName());
+            IPHostEntry ipEntry = Dns.GetHostEntry(Dns.GetHostName());
             List<string> ipaddrList = new List<string>();
 
-            foreach (IPAddress item in IpEntry.AddressList)
+            foreach (IPAddress item in ipEntry.AddressList)
             {
                 if (item.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                 {
@@ -67,8 +67,8 @@ namespace Server.Service
             mHost.AddServiceEndpoint(typeof(IService), httpBinding, "");
 
 
-            ServiceThrottlingBehavior templateServiceThrottlingBehavior = new ServiceThrottlingBehavior() { MaxConcurrentInstances = 1000 };
-            mHost.Description.Behaviors.Add(templateServiceThrottlingBehavior);
+            ServiceThrottlingBehavior throttling = new ServiceThrottlingBehavior() { MaxConcurrentInstances = 1000 };
+            mHost.Description.Behaviors.Add(throttling);
 
 
             var metadata = mHost.Description.Behaviors.Find<ServiceMetadataBehavior>();
