@@ -76,8 +76,7 @@ namespace Server
             // back into a key.
             foreach (KeyValuePair<string, string[]> pair in GlobalVar.DicProducts)
             {
-                string[] strArray = pair.Value;
-                this.combSelect.Items.Add(strArray[0]);
+                this.combSelect.Items.Add(pair.Value[0]);
             }
         }
 
@@ -88,12 +87,12 @@ namespace Server
         /// </summary>
         private void btnCheck_Click(object sender, EventArgs e)
         {
-            object[] args = new object[] { this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
-            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}", args);
+            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
+                this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName());
             try
             {
                 // Checked before Open, so an empty database name never reaches dbHelper.
-                if ((this.tBxDB.Text == "") || string.IsNullOrEmpty(this.tBxDB.Text))
+                if (string.IsNullOrEmpty(this.tBxDB.Text))
                 {
                     MessageBox.Show("数据库没有设置，请检查！", Server.Common.AppContext.AppTitle);
                     return;
@@ -122,9 +121,7 @@ namespace Server
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
-            bool flag = false;
-            flag = this.CheckDbConn();
-            if (!flag)
+            if (!this.CheckDbConn())
             {
                 MessageBox.Show("数据库连接参数有误，请重新设置。");
             }
@@ -135,7 +132,7 @@ namespace Server
                     // Created only to read the system's default printer name, which is stored as
                     // CurrentPrinter.
                     PrintDocument document = new PrintDocument();
-                    string str = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
+                    string oldDbName = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
                     Server.Common.AppContext.SaveConfigValue("ProductName", this.curProductName);
                     Server.Common.AppContext.SaveConfigValue("DbServer", this.tBxServer.Text.Trim());
                     Server.Common.AppContext.SaveConfigValue("DbServerPort", this.txtServerPort.Value.ToString().Trim());
@@ -145,11 +142,11 @@ namespace Server
                     // calls must stay paired.
                     Server.Common.AppContext.SaveConfigValue("DbPass", Server.Common.AppContext.DESEncrypt(this.tBxPwd.Text.Trim()));
                     Server.Common.AppContext.SaveConfigValue("CurrentPrinter", document.PrinterSettings.PrinterName);
-                    if (str.Trim() != this.tBxDB.Text.Trim())
+                    if (oldDbName != this.tBxDB.Text.Trim())
                     {
                         Server.Common.AppContext.SaveConfigValue("Branchno", "");
                     }
-                    if ((this.tBxDB.Text == "") || string.IsNullOrEmpty(this.tBxDB.Text))
+                    if (string.IsNullOrEmpty(this.tBxDB.Text))
                     {
                         MessageBox.Show("数据库没有设置，请检查！", Server.Common.AppContext.AppTitle);
                         return;
@@ -174,11 +171,11 @@ namespace Server
         /// </summary>
         private bool CheckDbConn()
         {
-            object[] args = new object[] { this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName() };
-            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}", args);
+            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
+                this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName());
             try
             {
-                if ((this.tBxDB.Text == "") || string.IsNullOrEmpty(this.tBxDB.Text))
+                if (string.IsNullOrEmpty(this.tBxDB.Text))
                 {
                     MessageBox.Show("数据库没有设置，请检查！", Server.Common.AppContext.AppTitle);
                     return false;
@@ -206,16 +203,15 @@ namespace Server
         {
             if (this.IsLoaded)
             {
-                int num = -1;
+                int index = -1;
                 int selectedIndex = this.combSelect.SelectedIndex;
                 foreach (KeyValuePair<string, string[]> pair in GlobalVar.DicProducts)
                 {
-                    num++;
-                    if (selectedIndex == num)
+                    index++;
+                    if (selectedIndex == index)
                     {
                         this.curProductName = pair.Key;
-                        string[] strArray = pair.Value;
-                        this.defaultDbName = strArray[1];
+                        this.defaultDbName = pair.Value[1];
                         if (this.radioButton1.Checked)
                         {
                             // The radio handlers ignore their arguments, so calling them with
@@ -272,10 +268,10 @@ namespace Server
             this.tBxDB.Text = Server.Common.AppContext.GetConfigValue("DbName", "").Trim();
             this.tBxUser.Text = Server.Common.AppContext.GetConfigValue("DbUser", "").Trim();
             this.tBxPwd.Text = Server.Common.AppContext.DESDecrypt(Server.Common.AppContext.GetConfigValue("DbPass", "").Trim());
-            string str = Server.Common.AppContext.GetConfigValue("BranchType", "").Trim();
+            string branchType = Server.Common.AppContext.GetConfigValue("BranchType", "").Trim();
             // An empty or "0" BranchType gives defaultDbName; any other value adds the suffix. For
             // example, product "abc" with BranchType "1" yields "abc_branch".
-            if ((str == "") || (str == "0"))
+            if ((branchType == "") || (branchType == "0"))
             {
                 // radioButton1 starts checked from the designer, so this may raise no
                 // CheckedChanged, and the text is set explicitly on the next line.
@@ -319,134 +315,134 @@ namespace Server
             this.txtServerPort = new NumericUpDown();
             this.txtServerPort.BeginInit();
             base.SuspendLayout();
-            this.tBxDB.Location = new Point(0x86, 0x85);
+            this.tBxDB.Location = new Point(134, 133);
             this.tBxDB.Name = "tBxDB";
-            this.tBxDB.Size = new Size(0xcd, 0x15);
+            this.tBxDB.Size = new Size(205, 21);
             this.tBxDB.TabIndex = 4;
             this.label4.AutoSize = true;
             this.label4.BackColor = Color.Transparent;
-            this.label4.Location = new Point(0x1c, 0x89);
+            this.label4.Location = new Point(28, 137);
             this.label4.Name = "label4";
-            this.label4.Size = new Size(0x65, 12);
-            this.label4.TabIndex = 0x16;
+            this.label4.Size = new Size(101, 12);
+            this.label4.TabIndex = 22;
             this.label4.Text = "总部数据库名称：";
             this.label3.AutoSize = true;
             this.label3.BackColor = Color.Transparent;
-            this.label3.Location = new Point(0x33, 0x40);
+            this.label3.Location = new Point(51, 64);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0x4d, 12);
-            this.label3.TabIndex = 0x15;
+            this.label3.Size = new Size(77, 12);
+            this.label3.TabIndex = 21;
             this.label3.Text = "服务器地址：";
-            this.tBxPwd.Location = new Point(0x86, 0xcd);
+            this.tBxPwd.Location = new Point(134, 205);
             this.tBxPwd.MaxLength = 20;
             this.tBxPwd.Name = "tBxPwd";
             this.tBxPwd.PasswordChar = '●';
-            this.tBxPwd.Size = new Size(0xcd, 0x15);
+            this.tBxPwd.Size = new Size(205, 21);
             this.tBxPwd.TabIndex = 6;
-            this.tBxUser.Location = new Point(0x86, 0xa9);
+            this.tBxUser.Location = new Point(134, 169);
             this.tBxUser.Name = "tBxUser";
-            this.tBxUser.Size = new Size(0xcd, 0x15);
+            this.tBxUser.Size = new Size(205, 21);
             this.tBxUser.TabIndex = 5;
             this.label1.AutoSize = true;
             this.label1.BackColor = Color.Transparent;
-            this.label1.Location = new Point(0x3f, 0xd1);
+            this.label1.Location = new Point(63, 209);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x41, 12);
-            this.label1.TabIndex = 0x1a;
+            this.label1.Size = new Size(65, 12);
+            this.label1.TabIndex = 26;
             this.label1.Text = "登录密码：";
             this.label2.AutoSize = true;
             this.label2.BackColor = Color.Transparent;
-            this.label2.Location = new Point(0x3f, 0xad);
+            this.label2.Location = new Point(63, 173);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x41, 12);
-            this.label2.TabIndex = 0x19;
+            this.label2.Size = new Size(65, 12);
+            this.label2.TabIndex = 25;
             this.label2.Text = "登录用户：";
             this.btnCheck.BackColor = Color.Transparent;
-            this.btnCheck.Location = new Point(0x35, 0x107);
+            this.btnCheck.Location = new Point(53, 263);
             this.btnCheck.Name = "btnCheck";
-            this.btnCheck.Size = new Size(0x4b, 0x1c);
+            this.btnCheck.Size = new Size(75, 28);
             this.btnCheck.TabIndex = 10;
             this.btnCheck.Text = "连接测试";
             this.btnCheck.UseVisualStyleBackColor = false;
             this.btnCheck.Click += new EventHandler(this.btnCheck_Click);
             this.btnOK.BackColor = Color.Transparent;
-            this.btnOK.Location = new Point(0x9e, 0x107);
+            this.btnOK.Location = new Point(158, 263);
             this.btnOK.Name = "btnOK";
-            this.btnOK.Size = new Size(0x4b, 0x1c);
+            this.btnOK.Size = new Size(75, 28);
             this.btnOK.TabIndex = 11;
             this.btnOK.Text = "确定";
             this.btnOK.UseVisualStyleBackColor = false;
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
             this.btnCan.BackColor = Color.Transparent;
             this.btnCan.DialogResult = DialogResult.No;
-            this.btnCan.Location = new Point(0x107, 0x107);
+            this.btnCan.Location = new Point(263, 263);
             this.btnCan.Name = "btnCan";
-            this.btnCan.Size = new Size(0x4b, 0x1c);
+            this.btnCan.Size = new Size(75, 28);
             this.btnCan.TabIndex = 12;
             this.btnCan.Text = "退出";
             this.btnCan.UseVisualStyleBackColor = false;
             this.combSelect.DropDownStyle = ComboBoxStyle.DropDownList;
             this.combSelect.FormattingEnabled = true;
-            this.combSelect.Location = new Point(0x86, 0x16);
+            this.combSelect.Location = new Point(134, 22);
             this.combSelect.Name = "combSelect";
-            this.combSelect.Size = new Size(0xcd, 20);
+            this.combSelect.Size = new Size(205, 20);
             this.combSelect.TabIndex = 1;
             this.combSelect.SelectedIndexChanged += new EventHandler(this.combSelect_SelectedIndexChanged);
-            this.tBxServer.Location = new Point(0x86, 0x3d);
+            this.tBxServer.Location = new Point(134, 61);
             this.tBxServer.Name = "tBxServer";
-            this.tBxServer.Size = new Size(0xcd, 0x15);
+            this.tBxServer.Size = new Size(205, 21);
             this.tBxServer.TabIndex = 2;
             this.label6.AutoSize = true;
-            this.label6.Location = new Point(0x3f, 0x19);
+            this.label6.Location = new Point(63, 25);
             this.label6.Name = "label6";
-            this.label6.Size = new Size(0x41, 12);
-            this.label6.TabIndex = 0x1f;
+            this.label6.Size = new Size(65, 12);
+            this.label6.TabIndex = 31;
             this.label6.Text = "产品名称：";
             this.radioButton1.AutoSize = true;
             this.radioButton1.Checked = true;
-            this.radioButton1.Location = new Point(0x8b, 0xeb);
+            this.radioButton1.Location = new Point(139, 235);
             this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new Size(0x6b, 0x10);
-            this.radioButton1.TabIndex = 0x20;
+            this.radioButton1.Size = new Size(107, 16);
+            this.radioButton1.TabIndex = 32;
             this.radioButton1.Text = "单店或连锁总部";
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.Visible = false;
             this.radioButton1.CheckedChanged += new EventHandler(this.radioButton1_CheckedChanged);
             this.radioButton2.AutoSize = true;
-            this.radioButton2.Location = new Point(0x101, 0xeb);
+            this.radioButton2.Location = new Point(257, 235);
             this.radioButton2.Name = "radioButton2";
-            this.radioButton2.Size = new Size(0x47, 0x10);
-            this.radioButton2.TabIndex = 0x21;
+            this.radioButton2.Size = new Size(71, 16);
+            this.radioButton2.TabIndex = 33;
             this.radioButton2.Text = "连锁分部";
             this.radioButton2.UseVisualStyleBackColor = true;
             this.radioButton2.Visible = false;
             this.radioButton2.CheckedChanged += new EventHandler(this.radioButton2_CheckedChanged);
             this.label5.AutoSize = true;
-            this.label5.Location = new Point(0x3f, 0xec);
+            this.label5.Location = new Point(63, 236);
             this.label5.Name = "label5";
-            this.label5.Size = new Size(0x41, 12);
-            this.label5.TabIndex = 0x22;
+            this.label5.Size = new Size(65, 12);
+            this.label5.TabIndex = 34;
             this.label5.Text = "门店类型：";
             this.label5.Visible = false;
             this.label7.AutoSize = true;
             this.label7.BackColor = Color.Transparent;
-            this.label7.Location = new Point(0x33, 0x61);
+            this.label7.Location = new Point(51, 97);
             this.label7.Name = "label7";
-            this.label7.Size = new Size(0x4d, 12);
-            this.label7.TabIndex = 0x24;
+            this.label7.Size = new Size(77, 12);
+            this.label7.TabIndex = 36;
             this.label7.Text = "服务器端口：";
-            this.txtServerPort.Location = new Point(0x86, 0x5f);
-            this.txtServerPort.Maximum = new decimal(new int[] { 0x13880, 0, 0, 0 });
-            this.txtServerPort.Minimum = new decimal(new int[] { 0x3e8, 0, 0, 0 });
+            this.txtServerPort.Location = new Point(134, 95);
+            this.txtServerPort.Maximum = new decimal(new int[] { 80000, 0, 0, 0 });
+            this.txtServerPort.Minimum = new decimal(new int[] { 1000, 0, 0, 0 });
             this.txtServerPort.Name = "txtServerPort";
-            this.txtServerPort.Size = new Size(0xcc, 0x15);
+            this.txtServerPort.Size = new Size(204, 21);
             this.txtServerPort.TabIndex = 3;
-            this.txtServerPort.Value = new decimal(new int[] { 0x599, 0, 0, 0 });
+            this.txtServerPort.Value = new decimal(new int[] { 1433, 0, 0, 0 });
             base.AcceptButton = this.btnOK;
             base.AutoScaleDimensions = new SizeF(6f, 12f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.CancelButton = this.btnCan;
-            base.ClientSize = new Size(0x180, 0x13a);
+            base.ClientSize = new Size(384, 314);
             base.Controls.Add(this.txtServerPort);
             base.Controls.Add(this.label7);
             base.Controls.Add(this.label5);

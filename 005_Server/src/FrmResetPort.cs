@@ -58,20 +58,12 @@ namespace Server
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            try
+            // Writes only on a change; SIString.TryStr converts the port to its config text.
+            if (this.newPort != this.currentPort)
             {
-                // Writes only on a change; SIString.TryStr converts the port to its config text.
-                if (this.newPort != this.currentPort)
-                {
-                    object[] args = new object[] { this.newPort };
-                    Server.Common.AppContext.SaveConfigValue("ListenPort", SIString.TryStr(args[0]));
-                }
-                base.Close();
+                Server.Common.AppContext.SaveConfigValue("ListenPort", SIString.TryStr(this.newPort));
             }
-            catch (Exception exception)
-            {
-                throw exception;
-            }
+            base.Close();
         }
 
         protected override void Dispose(bool disposing)
@@ -94,59 +86,59 @@ namespace Server
             this.nudPort.BeginInit();
             base.SuspendLayout();
             this.label1.AutoSize = true;
-            this.label1.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
-            this.label1.Location = new Point(0x16, 0x1a);
+            this.label1.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
+            this.label1.Location = new Point(22, 26);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x38, 0x11);
+            this.label1.Size = new Size(56, 17);
             this.label1.TabIndex = 10;
             this.label1.Text = "端口号：";
             this.label7.AutoSize = true;
-            this.label7.Location = new Point(0x129, 60);
+            this.label7.Location = new Point(297, 60);
             this.label7.Name = "label7";
-            this.label7.Size = new Size(0, 0x11);
+            this.label7.Size = new Size(0, 17);
             this.label7.TabIndex = 12;
-            this.btnOk.Location = new Point(0x26, 0xa4);
+            this.btnOk.Location = new Point(38, 164);
             this.btnOk.Name = "btnOk";
-            this.btnOk.Size = new Size(0x49, 0x24);
+            this.btnOk.Size = new Size(73, 36);
             this.btnOk.TabIndex = 7;
             this.btnOk.Text = "确定";
             this.btnOk.UseVisualStyleBackColor = true;
             this.btnOk.Click += new EventHandler(this.btnOK_Click);
-            this.btnCancel.Location = new Point(150, 0xa4);
+            this.btnCancel.Location = new Point(150, 164);
             this.btnCancel.Name = "btnCancel";
-            this.btnCancel.Size = new Size(0x4b, 0x24);
+            this.btnCancel.Size = new Size(75, 36);
             this.btnCancel.TabIndex = 8;
             this.btnCancel.Text = "退出";
             this.btnCancel.UseVisualStyleBackColor = true;
             this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
-            this.nudPort.Location = new Point(0x5d, 0x18);
-            this.nudPort.Maximum = new decimal(new int[] { 0xffff, 0, 0, 0 });
-            this.nudPort.Minimum = new decimal(new int[] { 0x1388, 0, 0, 0 });
+            this.nudPort.Location = new Point(93, 24);
+            this.nudPort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
+            this.nudPort.Minimum = new decimal(new int[] { 5000, 0, 0, 0 });
             this.nudPort.Name = "nudPort";
-            this.nudPort.Size = new Size(120, 0x17);
+            this.nudPort.Size = new Size(120, 23);
             this.nudPort.TabIndex = 13;
             this.nudPort.TextAlign = HorizontalAlignment.Center;
-            this.nudPort.Value = new decimal(new int[] { 0x1388, 0, 0, 0 });
+            this.nudPort.Value = new decimal(new int[] { 5000, 0, 0, 0 });
             this.nudPort.ValueChanged += new EventHandler(this.nudPort_ValueChanged);
             this.nudPort.Leave += new EventHandler(this.nudPort_Leave);
             this.label2.AutoSize = true;
-            this.label2.Font = new Font("微软雅黑", 9f, FontStyle.Bold, GraphicsUnit.Point, 0x86);
+            this.label2.Font = new Font("微软雅黑", 9f, FontStyle.Bold, GraphicsUnit.Point, 134);
             this.label2.ForeColor = Color.DarkRed;
-            this.label2.Location = new Point(0x16, 0x60);
+            this.label2.Location = new Point(22, 96);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0xd4, 0x11);
+            this.label2.Size = new Size(212, 17);
             this.label2.TabIndex = 14;
             this.label2.Text = "备注：修改端口后需重新启动服务程序";
             base.AutoScaleDimensions = new SizeF(7f, 17f);
             base.AutoScaleMode = AutoScaleMode.Font;
-            base.ClientSize = new Size(0xf9, 0xe7);
+            base.ClientSize = new Size(249, 231);
             base.Controls.Add(this.label2);
             base.Controls.Add(this.nudPort);
             base.Controls.Add(this.btnCancel);
             base.Controls.Add(this.btnOk);
             base.Controls.Add(this.label7);
             base.Controls.Add(this.label1);
-            this.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 0x86);
+            this.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
             this.Margin = new Padding(3, 4, 3, 4);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -173,8 +165,7 @@ namespace Server
             this.newPort = SIString.TryInt(this.nudPort.Value);
             if ((this.currentPort != this.newPort) && Server.Common.Gfunc.IsPortOccuped(this.newPort))
             {
-                object[] args = new object[] { "当前端口[", this.newPort, "]被占用，请重设！" };
-                MessageBox.Show(string.Concat(args));
+                MessageBox.Show("当前端口[" + this.newPort + "]被占用，请重设！");
                 this.newPort = this.currentPort;
                 this.nudPort.Value = this.currentPort;
             }

@@ -248,18 +248,18 @@ namespace Server
                 return source;
             }
 
-            byte[] _text = new byte[length];
-            byte[] _bytes = Encoding.Default.GetBytes(source);
-            Array.Copy(_bytes, _text, length);
+            byte[] cut = new byte[length];
+            byte[] bytes = Encoding.Default.GetBytes(source);
+            Array.Copy(bytes, cut, length);
             // A last byte above 127 that leaves the cut short of a whole character is half of a
             // double-byte character, so it is set to 0 and the result then ends in a NUL character.
-            if (_text[length - 1] > 127 && !source.StartsWith(Encoding.Default.GetString(_text), StringComparison.Ordinal))
+            if (cut[length - 1] > 127 && !source.StartsWith(Encoding.Default.GetString(cut), StringComparison.Ordinal))
             {
                 //如果不能完整截取汉字,设置未知
-                _text[length - 1] = (byte)0;
+                cut[length - 1] = 0;
             }
 
-            return Encoding.Default.GetString(_text);
+            return Encoding.Default.GetString(cut);
         }
 
         /// <summary>
@@ -280,7 +280,7 @@ namespace Server
             // Each separator found closes a field, and when that field's number equals index the
             // text since the previous separator is returned. Example: "a,b,,c" split on "," has
             // separators at 1, 3 and 4, so index 3 gives "".
-            while (1 == 1)
+            while (true)
             {
                 ix1 = source.IndexOf(split, ix1);
                 if (ix1 < 0)

@@ -39,26 +39,22 @@ namespace Server.BLL
 
         public bool Exists(string sys_var_id)
         {
-            bool flag = this.dal.Exists(sys_var_id);
-            return flag;
+            return this.dal.Exists(sys_var_id);
         }
 
         public Server.Model.t_sys_system GetModel(string sys_var_id)
         {
-            Server.Model.t_sys_system system = this.dal.GetModel(sys_var_id);
-            return system;
+            return this.dal.GetModel(sys_var_id);
         }
 
         public Server.Model.t_sys_system GetModel(DbTransaction trans, string sys_var_id)
         {
-            Server.Model.t_sys_system system = this.dal.GetModel(trans, sys_var_id);
-            return system;
+            return this.dal.GetModel(trans, sys_var_id);
         }
 
         public List<Server.Model.t_sys_system> GetList()
         {
-            List<Server.Model.t_sys_system> list = this.dal.GetList();
-            return list;
+            return this.dal.GetList();
         }
 
         public void Update(Server.Model.t_sys_system model)

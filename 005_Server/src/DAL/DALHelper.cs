@@ -26,9 +26,9 @@ namespace Server.DAL
             // wrapping around.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Int16.TryParse(obj.ToString(), out short flag))
+                if (Int16.TryParse(obj.ToString(), out short value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -53,9 +53,9 @@ namespace Server.DAL
             // Negative text fails the unsigned parse, so -1 returns null.
             if (obj != null && obj != DBNull.Value)
             {
-                if (UInt16.TryParse(obj.ToString(), out ushort flag))
+                if (UInt16.TryParse(obj.ToString(), out ushort value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -79,9 +79,9 @@ namespace Server.DAL
             // becomes "3.5", which Int32.TryParse rejects, so null is returned.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Int32.TryParse(obj.ToString(), out int flag))
+                if (Int32.TryParse(obj.ToString(), out int value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -103,9 +103,9 @@ namespace Server.DAL
         {
             if (obj != null && obj != DBNull.Value)
             {
-                if (UInt32.TryParse(obj.ToString(), out uint flag))
+                if (UInt32.TryParse(obj.ToString(), out uint value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -128,9 +128,9 @@ namespace Server.DAL
             // Negative text fails the unsigned parse and returns null.
             if (obj != null && obj != DBNull.Value)
             {
-                if (UInt64.TryParse(obj.ToString(), out ulong flag))
+                if (UInt64.TryParse(obj.ToString(), out ulong value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -153,9 +153,9 @@ namespace Server.DAL
             // Accepts only 0 to 255; for example, -1 or 256 gives null.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Byte.TryParse(obj.ToString(), out byte flag))
+                if (Byte.TryParse(obj.ToString(), out byte value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -178,9 +178,9 @@ namespace Server.DAL
             // Accepts only -128 to 127, so 200 gives null here although GetByte accepts it.
             if (obj != null && obj != DBNull.Value)
             {
-                if (SByte.TryParse(obj.ToString(), out sbyte flag))
+                if (SByte.TryParse(obj.ToString(), out sbyte value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -204,9 +204,9 @@ namespace Server.DAL
             // returns null.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Int64.TryParse(obj.ToString(), out long flag))
+                if (Int64.TryParse(obj.ToString(), out long value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -230,9 +230,9 @@ namespace Server.DAL
             // round-trips within one culture.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Decimal.TryParse(obj.ToString(), out decimal flag))
+                if (Decimal.TryParse(obj.ToString(), out decimal value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -256,9 +256,9 @@ namespace Server.DAL
             // rounded to float precision.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Single.TryParse(obj.ToString(), out float flag))
+                if (Single.TryParse(obj.ToString(), out float value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -282,9 +282,9 @@ namespace Server.DAL
             // nearest double.
             if (obj != null && obj != DBNull.Value)
             {
-                if (Double.TryParse(obj.ToString(), out double flag))
+                if (Double.TryParse(obj.ToString(), out double value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -335,9 +335,9 @@ namespace Server.DAL
             {
                 // Boxed DateTime values and date text both go through the current culture's
                 // formatting and parsing.
-                if (DateTime.TryParse(obj.ToString(), out DateTime flag))
+                if (DateTime.TryParse(obj.ToString(), out DateTime value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {
@@ -361,9 +361,9 @@ namespace Server.DAL
             {
                 // A bit column arrives as a bool, whose text "True" parses. The strings "1" or "0"
                 // are rejected and give null.
-                if (Boolean.TryParse(obj.ToString(), out bool flag))
+                if (Boolean.TryParse(obj.ToString(), out bool value))
                 {
-                    return flag;
+                    return value;
                 }
                 else
                 {

@@ -180,54 +180,54 @@ namespace Server.DAL
 
 		#endregion  backup
 
-        #region extracted methods
-        internal static void PrepareAddCommand(Server.Model.t_sys_system model, out StringBuilder sbSql4t_sys_system, out DbParameter[] parms4t_sys_system)
+        #region commands
+        internal static void PrepareAddCommand(Server.Model.t_sys_system model, out StringBuilder strSql, out DbParameter[] parms)
         {
-            sbSql4t_sys_system = new StringBuilder();
-            sbSql4t_sys_system.Append("INSERT INTO t_sys_system(");
-            sbSql4t_sys_system.Append("sys_var_id, sys_var_name, sys_var_value, sys_var_desc)");
-            sbSql4t_sys_system.Append(" VALUES (");
-            sbSql4t_sys_system.Append("@in_sys_var_id, @in_sys_var_name, @in_sys_var_value, @in_sys_var_desc)");
-            parms4t_sys_system = new DbParameter[] {
+            strSql = new StringBuilder();
+            strSql.Append("INSERT INTO t_sys_system(");
+            strSql.Append("sys_var_id, sys_var_name, sys_var_value, sys_var_desc)");
+            strSql.Append(" VALUES (");
+            strSql.Append("@in_sys_var_id, @in_sys_var_name, @in_sys_var_value, @in_sys_var_desc)");
+            parms = new DbParameter[] {
 					DbHelper.CreateInDbParameter("@in_sys_var_id", System.Data.DbType.AnsiString, model.sys_var_id),
 					DbHelper.CreateInDbParameter("@in_sys_var_name", System.Data.DbType.AnsiString, model.sys_var_name),
 					DbHelper.CreateInDbParameter("@in_sys_var_value", System.Data.DbType.AnsiString, model.sys_var_value),
 					DbHelper.CreateInDbParameter("@in_sys_var_desc", System.Data.DbType.AnsiString, model.sys_var_desc)};
         }
-        internal static void PrepareUpdateCommand(Server.Model.t_sys_system model, out StringBuilder sbSql4t_sys_system, out DbParameter[] parms4t_sys_system)
+        internal static void PrepareUpdateCommand(Server.Model.t_sys_system model, out StringBuilder strSql, out DbParameter[] parms)
         {
-            sbSql4t_sys_system = new StringBuilder();
-            sbSql4t_sys_system.Append("UPDATE t_sys_system SET ");
+            strSql = new StringBuilder();
+            strSql.Append("UPDATE t_sys_system SET ");
             // Only the value column is written; the name and description stay as first inserted,
             // and a key with no row changes nothing, so a return of 0 means the key was not found.
-            sbSql4t_sys_system.Append("sys_var_value=@in_sys_var_value");
-            sbSql4t_sys_system.Append(" WHERE sys_var_id=@in_sys_var_id");
-            parms4t_sys_system = new DbParameter[] {
+            strSql.Append("sys_var_value=@in_sys_var_value");
+            strSql.Append(" WHERE sys_var_id=@in_sys_var_id");
+            parms = new DbParameter[] {
 					DbHelper.CreateInDbParameter("@in_sys_var_value", System.Data.DbType.AnsiString, model.sys_var_value),
 					DbHelper.CreateInDbParameter("@in_sys_var_id", System.Data.DbType.AnsiString, model.sys_var_id)};
         }
-        internal static void PrepareDeleteCommand(string sys_var_id, out StringBuilder sbSql4t_sys_system, out DbParameter[] parms4t_sys_system)
+        internal static void PrepareDeleteCommand(string sys_var_id, out StringBuilder strSql, out DbParameter[] parms)
         {
-            sbSql4t_sys_system = new StringBuilder();
-            sbSql4t_sys_system.Append("DELETE FROM t_sys_system");
-            sbSql4t_sys_system.Append(" WHERE sys_var_id=@in_sys_var_id");
-            parms4t_sys_system = new DbParameter[] {
+            strSql = new StringBuilder();
+            strSql.Append("DELETE FROM t_sys_system");
+            strSql.Append(" WHERE sys_var_id=@in_sys_var_id");
+            parms = new DbParameter[] {
 					DbHelper.CreateInDbParameter("@in_sys_var_id", System.Data.DbType.AnsiString, sys_var_id)			};
         }
-        internal static void PrepareExistCommand(string sys_var_id, out StringBuilder sbSql4t_sys_system, out DbParameter[] parms4t_sys_system)
+        internal static void PrepareExistCommand(string sys_var_id, out StringBuilder strSql, out DbParameter[] parms)
         {
-            sbSql4t_sys_system = new StringBuilder();
-            sbSql4t_sys_system.Append("SELECT COUNT(1) FROM t_sys_system");
-            sbSql4t_sys_system.Append(" WHERE sys_var_id=@in_sys_var_id");
-            parms4t_sys_system = new DbParameter[] {
+            strSql = new StringBuilder();
+            strSql.Append("SELECT COUNT(1) FROM t_sys_system");
+            strSql.Append(" WHERE sys_var_id=@in_sys_var_id");
+            parms = new DbParameter[] {
 					DbHelper.CreateInDbParameter("@in_sys_var_id", System.Data.DbType.AnsiString, sys_var_id)			};
         }
-        internal static void PrepareGetModelCommand(string sys_var_id, out StringBuilder sbSql4t_sys_system, out DbParameter[] parms4t_sys_system)
+        internal static void PrepareGetModelCommand(string sys_var_id, out StringBuilder strSql, out DbParameter[] parms)
         {
-            sbSql4t_sys_system = new StringBuilder();
-            sbSql4t_sys_system.Append("SELECT * FROM t_sys_system");
-            sbSql4t_sys_system.Append(" WHERE sys_var_id=@in_sys_var_id");
-            parms4t_sys_system = new DbParameter[] {
+            strSql = new StringBuilder();
+            strSql.Append("SELECT * FROM t_sys_system");
+            strSql.Append(" WHERE sys_var_id=@in_sys_var_id");
+            parms = new DbParameter[] {
 					DbHelper.CreateInDbParameter("@in_sys_var_id", System.Data.DbType.AnsiString, sys_var_id)			};
         }
         internal static void PrepareModel(Server.Model.t_sys_system model, DbDataReader dr)
