@@ -136,9 +136,8 @@ namespace Server.Common
             {
                 server = server + "," + port;
             }
-            object[] args = new object[] { server, GetConfigValue("DbName", "").Trim(), GetConfigValue("DbUser", "").Trim(),
-                DESDecrypt(GetConfigValue("DbPass", "").Trim()), "iPadTcpServer", Dns.GetHostName() };
-            return string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}", args);
+            return string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
+                server, GetConfigValue("DbName", "").Trim(), GetConfigValue("DbUser", "").Trim(), DESDecrypt(GetConfigValue("DbPass", "").Trim()), "iPadTcpServer", Dns.GetHostName());
         }
 
         public static Database GetConnect()

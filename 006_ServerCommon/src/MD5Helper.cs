@@ -7,7 +7,7 @@ using System.Text;
 using System.IO;
 using System.Security.Cryptography;
 
-namespace Server
+namespace Server.Common
 {
     public static class MD5Helper
     {
