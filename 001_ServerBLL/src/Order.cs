@@ -24,14 +24,14 @@ namespace Server.BLL
             {
                 // Taken once before the loop so every line of the order carries the same
                 // oper_date.
-                DateTime now = System.DateTime.Now;
+                DateTime now = DateTime.Now;
                 using (Database db = AppContext.GetConnect())
                 {
                     try
                     {
                         db.EnableAutoSelect = false;
                         db.BeginTransaction();
-                        System.Text.StringBuilder sqlBuilder = new System.Text.StringBuilder();
+                        StringBuilder sqlBuilder = new StringBuilder();
                         sqlBuilder.Append("INSERT INTO t_rm_saleflow_order( ");
                         sqlBuilder.Append("flow_id, flow_no, branch_no, item_no, source_price, sale_price, sale_qnty, sale_money,");
                         sqlBuilder.Append("sell_way, oper_id, oper_date, card_id, card_no)");
