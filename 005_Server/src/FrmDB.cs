@@ -15,7 +15,6 @@ namespace Server
     using System.ComponentModel;
     using System.Drawing;
     using System.Drawing.Printing;
-    using System.Net;
     using System.Net.Sockets;
     using System.Resources;
     using System.Windows.Forms;
@@ -87,8 +86,7 @@ namespace Server
         /// </summary>
         private void btnCheck_Click(object sender, EventArgs e)
         {
-            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
-                this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName());
+            string connString = Server.Common.AppContext.BuildConnectString(this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text);
             try
             {
                 // Checked before Open, so an empty database name never reaches dbHelper.
@@ -171,8 +169,7 @@ namespace Server
         /// </summary>
         private bool CheckDbConn()
         {
-            string connString = string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
-                this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text, "iPadTcpServer", Dns.GetHostName());
+            string connString = Server.Common.AppContext.BuildConnectString(this.tBxServer.Text + "," + this.txtServerPort.Value, this.tBxDB.Text, this.tBxUser.Text, this.tBxPwd.Text);
             try
             {
                 if (string.IsNullOrEmpty(this.tBxDB.Text))

@@ -136,8 +136,17 @@ namespace Server.Common
             {
                 server = server + "," + port;
             }
+            return BuildConnectString(server, GetConfigValue("DbName", "").Trim(), GetConfigValue("DbUser", "").Trim(), DESDecrypt(GetConfigValue("DbPass", "").Trim()));
+        }
+
+        /// <summary>
+        /// The connection string for the given server ("host" or "host,port"), database and login; the
+        /// settings dialog tests its fields with the same string.
+        /// </summary>
+        public static string BuildConnectString(string server, string dbName, string user, string password)
+        {
             return string.Format("Data Source={0};Initial Catalog={1};Persist Security Info=True;User ID={2};Password={3};Connect Timeout=10;Application Name={4};Workstation ID={5}",
-                server, GetConfigValue("DbName", "").Trim(), GetConfigValue("DbUser", "").Trim(), DESDecrypt(GetConfigValue("DbPass", "").Trim()), "iPadTcpServer", Dns.GetHostName());
+                server, dbName, user, password, "iPadTcpServer", Dns.GetHostName());
         }
 
         public static Database GetConnect()
